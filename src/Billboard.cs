@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class BillBoard : MonoBehaviour
+{
+		void Start ()
+		{
+				// The rotation faces the direction from the world origin to the camera, not from
+				// this object to the camera.
+				transform.rotation = Quaternion.LookRotation (Camera.main.transform.position);
+				// OneTimeOnly aims the object once and then stops per-frame updates.
+				if (playStype == Style.OneTimeOnly) {
+						this.enabled = false;
+				}
+		}
+
+		void Update ()
+		{
+				transform.rotation = Quaternion.LookRotation (Camera.main.transform.position);
+		}
+
+		public Style playStype;
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Plays the particle system delaySec seconds after each enable.
+/// </summary>
+public class ParticleDelayEmit : MonoBehaviour
+{
+    public float delaySec = 1f;
+
+    private ParticleSystem ps;
+
+    void Start()
+    {
+        ps = GetComponent<ParticleSystem>();
+        if (null == ps)
+        {
+            this.enabled = false;
+            return;
+        }
+    }
+
+    IEnumerator ParticlePlay()
+    {
+        yield return new WaitForSeconds(delaySec);
+        ps.Play();
+    }
+
+    void OnEnable()
+    {
+        StartCoroutine(ParticlePlay());
+    }
+
+    void OnDisable()
+    {
+        // StopCoroutine with a new enumerator does not stop the running one, so a pending Play can
+        // still fire.
+        StopCoroutine(ParticlePlay());
+        ps.Stop();
+    }
+}

@@ -1,0 +1,69 @@
+using UnityEngine;
+using LuaInterface;
+using UnityEngine.UI;
+using System;
+
+[RequireComponent(typeof(RectTransform))]
+[AddComponentMenu("ScrollItemAutoDetecter")]
+public class ScrollItemAutoDetecter : MonoBehaviour
+{
+    public LuaFunction OnVisibilityChanged { get; set; }
+    private RectTransform _rectTransorm;
+    private bool _visible;
+    private Rect _viewportRect = Rect.zero;
+
+    // Use this for initialization
+    void Start()
+    {
+        _visible = false;
+        _rectTransorm = this.gameObject.GetComponent<RectTransform>();
+
+        // Expects the hierarchy item, content, viewport, then the ScrollRect. The viewport rect is
+        // captured once, in world space.
+        var scrollRect = this.transform.parent.parent;
+        var viewport = scrollRect.GetComponent<RectTransform>();
+        var conners = new Vector3[4];
+        viewport.GetWorldCorners(conners);
+        _viewportRect = new Rect(conners[0], conners[2] - conners[0]);
+
+        var scrollcomp = scrollRect.parent.GetComponent<ScrollRect>();
+        scrollcomp.onValueChanged.AddListener(OnScrollValueChanged);
+    }
+
+    private void OnScrollValueChanged(Vector2 value)
+    {
+        this.RecalcVisibility();
+    }
+
+    private void RecalcVisibility()
+    {
+        // Inactive items keep their state. OnDisable resets it to false, so a re-enabled item
+        // reports visible again.
+        if (!this.gameObject.activeSelf) return;
+
+        var visible = IsVisible();
+        // The script callback fires only on a change. Visibility is rechecked only on scroll
+        // events, not at Start.
+        if (visible != _visible)
+        {
+            if (OnVisibilityChanged != null)
+            {
+                OnVisibilityChanged.Call(visible);
+            }
+        }
+        _visible = visible;
+    }
+
+    void OnDisable()
+    {
+        _visible = false;
+    }
+
+    private bool IsVisible()
+    {
+        var conners = new Vector3[4];
+        _rectTransorm.GetWorldCorners(conners);
+        var r =new Rect(conners[0], conners[2] - conners[0]);
+        return r.Overlaps(_viewportRect);
+    }
+}
