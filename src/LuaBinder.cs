@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// Every Lua binding in the build, by the name scripts see. LuaScriptMgr.Start registers them
+/// all; LuaScriptMgr.Bind registers the one named.
+/// </summary>
+public static class LuaBinder
+{
+    static readonly Dictionary<string, Action<IntPtr>> wraps = new Dictionary<string, Action<IntPtr>>
+    {
+        { "CityOutHelper", CityOutHelperWrap.Register },
+        { "Device", DeviceWrap.Register },
+        { "EffectControl", EffectControlWrap.Register },
+        { "FacebookLog", FacebookLogWrap.Register },
+        { "GameCacheHelper", GameCacheHelperWrap.Register },
+        { "GameSound", GameSoundWrap.Register },
+        { "GameTime", GameTimeWrap.Register },
+        { "UnityEngine.UI.GridLayoutGroup.Constraint", GridLayoutGroup_ConstraintWrap.Register },
+        { "InfiniteScroll", InfiniteScrollWrap.Register },
+        { "MapBinReader", MapBinReaderWrap.Register },
+        { "MapCountryBinReader", MapCountryBinReaderWrap.Register },
+        { "MapSurfaceBinReader", MapSurfaceBinReaderWrap.Register },
+        { "MapTerrainBinReader", MapTerrainBinReaderWrap.Register },
+        { "MathHelper", MathHelperWrap.Register },
+        { "RBinReader", RBinReaderWrap.Register },
+        { "ScrollItemAutoDetecter", ScrollItemAutoDetecterWrap.Register },
+        { "ScrollRectHandler", ScrollRectHandlerWrap.Register },
+        { "SdkHelper", SdkHelperWrap.Register },
+        { "SurfaceBinReader", SurfaceBinReaderWrap.Register },
+        { "TransformHelper", TransformHelperWrap.Register },
+        { "iosHelper", iosHelperWrap.Register },
+    };
+
+    public static void Bind(IntPtr L)
+    {
+        foreach (Action<IntPtr> register in wraps.Values)
+        {
+            register(L);
+        }
+    }
+
+    public static bool Bind(IntPtr L, string name)
+    {
+        Action<IntPtr> register;
+        if (!wraps.TryGetValue(name, out register))
+        {
+            return false;
+        }
+
+        register(L);
+        return true;
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for Unity's UnityEngine.DisallowMultipleComponent.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.Rendering;
+
+namespace UnityEngine
+{
+    public class DisallowMultipleComponent : System.Attribute
+    {
+        public DisallowMultipleComponent() { }
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for Unity's UnityEngine.EventSystems.IScrollHandler.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.Rendering;
+
+namespace UnityEngine.EventSystems
+{
+    public interface IScrollHandler : UnityEngine.EventSystems.IEventSystemHandler
+    {
+    }
+}

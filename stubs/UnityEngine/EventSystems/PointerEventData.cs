@@ -1,0 +1,17 @@
+// Stand-in for Unity's UnityEngine.EventSystems.PointerEventData.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.Rendering;
+
+namespace UnityEngine.EventSystems
+{
+    public class PointerEventData : UnityEngine.EventSystems.BaseEventData
+    {
+        public Vector2 delta { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 pressPosition { get; set; }
+    }
+}

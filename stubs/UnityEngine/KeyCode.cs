@@ -1,0 +1,15 @@
+// Stand-in for Unity's UnityEngine.KeyCode.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.Rendering;
+
+namespace UnityEngine
+{
+    public enum KeyCode
+    {
+        Escape,
+    }
+}

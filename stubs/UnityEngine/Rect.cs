@@ -1,0 +1,162 @@
+// Stand-in for Unity's Rect.
+using System;
+using System.Globalization;
+
+namespace UnityEngine
+{
+    public struct Rect : IEquatable<Rect>
+    {
+        float m_XMin;
+        float m_YMin;
+        float m_Width;
+        float m_Height;
+
+        public Rect(float x, float y, float width, float height)
+        {
+            m_XMin = x;
+            m_YMin = y;
+            m_Width = width;
+            m_Height = height;
+        }
+
+        public Rect(Vector2 position, Vector2 size)
+        {
+            m_XMin = position.x;
+            m_YMin = position.y;
+            m_Width = size.x;
+            m_Height = size.y;
+        }
+
+        public static Rect zero { get { return new Rect(0F, 0F, 0F, 0F); } }
+
+        public float x
+        {
+            get { return m_XMin; }
+            set { m_XMin = value; }
+        }
+
+        public float y
+        {
+            get { return m_YMin; }
+            set { m_YMin = value; }
+        }
+
+        public float width
+        {
+            get { return m_Width; }
+            set { m_Width = value; }
+        }
+
+        public float height
+        {
+            get { return m_Height; }
+            set { m_Height = value; }
+        }
+
+        public Vector2 position
+        {
+            get { return new Vector2(m_XMin, m_YMin); }
+            set
+            {
+                m_XMin = value.x;
+                m_YMin = value.y;
+            }
+        }
+
+        public Vector2 size
+        {
+            get { return new Vector2(m_Width, m_Height); }
+            set
+            {
+                m_Width = value.x;
+                m_Height = value.y;
+            }
+        }
+
+        // Moves the rect so that its middle is at value; the size is kept.
+        public Vector2 center
+        {
+            get { return new Vector2(m_XMin + m_Width / 2F, m_YMin + m_Height / 2F); }
+            set
+            {
+                m_XMin = value.x - m_Width / 2F;
+                m_YMin = value.y - m_Height / 2F;
+            }
+        }
+
+        // Setting a side keeps the opposite side where it is.
+        public float xMin
+        {
+            get { return m_XMin; }
+            set
+            {
+                float oldXMax = xMax;
+                m_XMin = value;
+                m_Width = oldXMax - m_XMin;
+            }
+        }
+
+        public float yMin
+        {
+            get { return m_YMin; }
+            set
+            {
+                float oldYMax = yMax;
+                m_YMin = value;
+                m_Height = oldYMax - m_YMin;
+            }
+        }
+
+        public float xMax
+        {
+            get { return m_Width + m_XMin; }
+            set { m_Width = value - m_XMin; }
+        }
+
+        public float yMax
+        {
+            get { return m_Height + m_YMin; }
+            set { m_Height = value - m_YMin; }
+        }
+
+        // Includes the min edges, excludes the max edges.
+        public bool Contains(Vector2 point)
+        {
+            return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
+        }
+
+        public bool Contains(Vector3 point)
+        {
+            return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
+        }
+
+        // True when the interiors intersect (touching edges do not count); assumes non-negative sizes.
+        public bool Overlaps(Rect other)
+        {
+            return other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
+        }
+
+        public static bool operator ==(Rect lhs, Rect rhs)
+        {
+            return lhs.m_XMin == rhs.m_XMin && lhs.m_YMin == rhs.m_YMin
+                && lhs.m_Width == rhs.m_Width && lhs.m_Height == rhs.m_Height;
+        }
+
+        public static bool operator !=(Rect lhs, Rect rhs) { return !(lhs == rhs); }
+
+        public bool Equals(Rect other)
+        {
+            return m_XMin.Equals(other.m_XMin) && m_YMin.Equals(other.m_YMin)
+                && m_Width.Equals(other.m_Width) && m_Height.Equals(other.m_Height);
+        }
+
+        public override bool Equals(object other) { return other is Rect r && Equals(r); }
+        public override int GetHashCode() { return HashCode.Combine(m_XMin, m_YMin, m_Width, m_Height); }
+
+        public override string ToString()
+        {
+            return string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})",
+                m_XMin, m_YMin, m_Width, m_Height);
+        }
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for Unity's UnityEngine.ThreadPriority.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.Rendering;
+
+namespace UnityEngine
+{
+    public enum ThreadPriority
+    {
+        High,
+        Low,
+    }
+}

@@ -1,0 +1,25 @@
+// Stand-in for Unity's UnityEngine.UI.Graphic.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.Rendering;
+
+namespace UnityEngine.UI
+{
+    public abstract class Graphic : UnityEngine.EventSystems.UIBehaviour, UnityEngine.UI.ICanvasElement
+    {
+        protected static Texture2D s_WhiteTexture;
+        public Canvas canvas { get; set; }
+        public RectTransform rectTransform { get; set; }
+        public virtual Color color { get; set; }
+        public virtual Material material { get; set; }
+        public virtual Texture mainTexture { get; set; }
+        protected virtual void OnPopulateMesh(VertexHelper vh) { throw new System.NotImplementedException(); }
+        public virtual void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { throw new System.NotImplementedException(); }
+        public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha, bool useRGB) { throw new System.NotImplementedException(); }
+        public virtual void SetAllDirty() { throw new System.NotImplementedException(); }
+        public virtual void SetVerticesDirty() { throw new System.NotImplementedException(); }
+    }
+}

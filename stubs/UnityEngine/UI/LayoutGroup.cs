@@ -1,0 +1,14 @@
+// Stand-in for Unity's UnityEngine.UI.LayoutGroup.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.Rendering;
+
+namespace UnityEngine.UI
+{
+    public abstract class LayoutGroup : UnityEngine.EventSystems.UIBehaviour
+    {
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for Unity's UnityEngine.UI.RawImage.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.Rendering;
+
+namespace UnityEngine.UI
+{
+    public class RawImage : UnityEngine.UI.MaskableGraphic
+    {
+        public Rect uvRect { get; set; }
+        public Texture texture { get; set; }
+    }
+}
