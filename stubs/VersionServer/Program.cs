@@ -53,16 +53,14 @@ namespace VersionServer
                 Console.WriteLine($"warning: patches folder {patchesDir} does not exist (every client is newest)");
             }
 
-            string baseUrl = $"http://127.0.0.1:{port}";
-            using var listener = new HttpListener();
-            listener.Prefixes.Add(baseUrl + "/");
+            HttpListener listener;
             try
             {
-                listener.Start();
+                listener = Serve(port, patchesDir, minVersion);
             }
             catch (HttpListenerException e)
             {
-                Console.Error.WriteLine($"cannot listen on {baseUrl}/: {e.Message}");
+                Console.Error.WriteLine($"cannot listen on 127.0.0.1:{port}: {e.Message}");
                 return 1;
             }
 
@@ -71,28 +69,48 @@ namespace VersionServer
             {
                 ctx.Cancel = true;
                 stopping.Cancel();
-                listener.Stop();
             };
             using var onInt = PosixSignalRegistration.Create(PosixSignal.SIGINT, stop);
             using var onTerm = PosixSignalRegistration.Create(PosixSignal.SIGTERM, stop);
 
             Console.WriteLine($"patches folder {patchesDir}, min version {minVersion}");
-            Console.WriteLine($"version server listening on {baseUrl}/");
-            while (!stopping.IsCancellationRequested)
+            Console.WriteLine($"version server listening on http://127.0.0.1:{port}/");
+            try
             {
-                HttpListenerContext context;
-                try
-                {
-                    context = await listener.GetContextAsync();
-                }
-                catch (Exception) when (stopping.IsCancellationRequested)
-                {
-                    break;
-                }
-                _ = Task.Run(() => Handle(context, patchesDir, minVersion, baseUrl));
+                await Task.Delay(Timeout.Infinite, stopping.Token);
             }
+            catch (OperationCanceledException)
+            {
+            }
+            listener.Stop();
             Console.WriteLine("version server stopped");
             return 0;
+        }
+
+        /// <summary>Listens on 127.0.0.1:port and answers requests in the background until the listener is stopped.</summary>
+        public static HttpListener Serve(int port, string patchesDir, int minVersion)
+        {
+            string baseUrl = $"http://127.0.0.1:{port}";
+            var listener = new HttpListener();
+            listener.Prefixes.Add(baseUrl + "/");
+            listener.Start();
+            _ = Task.Run(async () =>
+            {
+                while (listener.IsListening)
+                {
+                    HttpListenerContext context;
+                    try
+                    {
+                        context = await listener.GetContextAsync();
+                    }
+                    catch (Exception)
+                    {
+                        break;
+                    }
+                    _ = Task.Run(() => Handle(context, patchesDir, minVersion, baseUrl));
+                }
+            });
+            return listener;
         }
 
         private static async Task Handle(HttpListenerContext context, string patchesDir, int minVersion, string baseUrl)

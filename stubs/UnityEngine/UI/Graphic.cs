@@ -8,11 +8,12 @@ using UnityEngine.Rendering;
 
 namespace UnityEngine.UI
 {
+    [RequireComponent(typeof(RectTransform))]
     public abstract class Graphic : UnityEngine.EventSystems.UIBehaviour, UnityEngine.UI.ICanvasElement
     {
         protected static Texture2D s_WhiteTexture;
         public Canvas canvas { get; set; }
-        public RectTransform rectTransform { get; set; }
+        public RectTransform rectTransform { get { return transform as RectTransform; } }
         public virtual Color color { get; set; }
         public virtual Material material { get; set; }
         public virtual Texture mainTexture { get; set; }
