@@ -23,6 +23,7 @@ public static class LuaBinder
         { "MapSurfaceBinReader", MapSurfaceBinReaderWrap.Register },
         { "MapTerrainBinReader", MapTerrainBinReaderWrap.Register },
         { "MathHelper", MathHelperWrap.Register },
+        { "NetworkdHelper", NetworkdHelperWrap.Register },
         { "RBinReader", RBinReaderWrap.Register },
         { "ScrollItemAutoDetecter", ScrollItemAutoDetecterWrap.Register },
         { "ScrollRectHandler", ScrollRectHandlerWrap.Register },

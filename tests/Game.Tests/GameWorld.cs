@@ -35,6 +35,8 @@ static class GameWorld
     public static void Reset()
     {
         PlayerLoop.Reset();
+        GameTime.currentDeltaSeconds = 0;
+        GameTime.timezoneDeltaHours = 0;
         Persistent = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Persistent);
         StandInSettings.persistentDataPath = Persistent;
@@ -72,9 +74,16 @@ static class GameWorld
     }
 
     // The version server stand-in, serving the patch files of a new folder.
+    public static string ServerFolder { get { return Persistent + "/server"; } }
+
+    public static string Data(string name)
+    {
+        return Path.Combine(AppContext.BaseDirectory, "data", name);
+    }
+
     public static HttpListener VersionServer(int port, int minVersion = 0, params (int version, int size)[] patches)
     {
-        string dir = Persistent + "/server";
+        string dir = ServerFolder;
         Directory.CreateDirectory(dir);
         foreach (var patch in patches)
         {
