@@ -82,6 +82,8 @@ public class NetMgr
     {
         if (socket == null)
             return;
+        if (netThread != null)
+            netThread.Stop();
         socket.Close();
         socket = null;
     }
