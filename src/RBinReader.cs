@@ -73,7 +73,7 @@ using System.Text;
          {
             double val = 0;
  
-             val = BitConverter.ToDouble(buffer, pos);
+             val = BitConverter.ToInt64(buffer, pos);
              pos = pos + 8;
          
              return val;
