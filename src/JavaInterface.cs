@@ -115,4 +115,20 @@ public class JavaInterface{
         }
 
     }
+
+    /// <summary>
+    /// The Kochava purchase event, passed as JavaMethodCallFacebookPurchase passes Facebook's.
+    /// </summary>
+    public static void JavaMethodCallKochavaPurchase(string goodsId, string roleId, double price)
+    {
+        try
+        {
+            AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            jo.Call("kochavaLogPurchase", goodsId, roleId, price);
+        }
+        catch
+        {
+        }
+    }
 }

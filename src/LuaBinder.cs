@@ -18,6 +18,7 @@ public static class LuaBinder
         { "GameTime", GameTimeWrap.Register },
         { "UnityEngine.UI.GridLayoutGroup.Constraint", GridLayoutGroup_ConstraintWrap.Register },
         { "InfiniteScroll", InfiniteScrollWrap.Register },
+        { "KochavaApi", KochavaApiWrap.Register },
         { "MapBinReader", MapBinReaderWrap.Register },
         { "MapCountryBinReader", MapCountryBinReaderWrap.Register },
         { "MapSurfaceBinReader", MapSurfaceBinReaderWrap.Register },

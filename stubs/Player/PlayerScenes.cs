@@ -40,6 +40,7 @@ namespace Player
             Make("txtOk", btnOk, typeof(RectTransform), typeof(Text));
             goDialog.SetActive(false);
             Make("Launcher", null, typeof(SceneLaunch));
+            Make("SdkHandler", null, typeof(SdkHandler), typeof(androidEventHandle), typeof(iOSEventHandle));
         }
 
         static void BuildSceneLogin()

@@ -22,6 +22,7 @@ namespace Player
                 }
             }
             StandInSettings.Load(settings);
+            IosInternal.Use();
 
             ConcurrentQueue<string> commands = new ConcurrentQueue<string>();
             Thread reader = new Thread(() =>

@@ -1,16 +1,11 @@
-// Stand-in for Unity's UnityEngine.AndroidJavaClass.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-
+// Stands in for UnityEngine.AndroidJavaClass: a Java class of the stand-in device, whose only static
+// field is com.unity3d.player.UnityPlayer's currentActivity (see AndroidJavaObject).
 namespace UnityEngine
 {
-    public class AndroidJavaClass : UnityEngine.AndroidJavaObject
+    public class AndroidJavaClass : AndroidJavaObject
     {
-        public AndroidJavaClass() { }
-        public AndroidJavaClass(string className) { }
+        public AndroidJavaClass(string className) : base(className, null)
+        {
+        }
     }
 }

@@ -1,15 +1,13 @@
-// Stand-in for Unity's UnityEngine.Handheld.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-
+// Stands in for UnityEngine.Handheld: the stand-in device has no video player, so a full-screen
+// movie is logged and ends at once.
 namespace UnityEngine
 {
     public sealed class Handheld
     {
-        public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode) { throw new System.NotImplementedException(); }
+        public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode)
+        {
+            Debug.Log("Handheld.PlayFullScreenMovie(" + path + ", " + controlMode + ")");
+            return true;
+        }
     }
 }

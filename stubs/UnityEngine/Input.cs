@@ -1,15 +1,11 @@
-// Stand-in for Unity's UnityEngine.Input.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-
+// Stand-in for Unity's UnityEngine.Input: the stand-in device has no keys, so none is ever pressed.
 namespace UnityEngine
 {
     public sealed class Input
     {
-        public static bool GetKeyDown(KeyCode key) { throw new System.NotImplementedException(); }
+        public static bool GetKeyDown(KeyCode key)
+        {
+            return false;
+        }
     }
 }

@@ -1,15 +1,12 @@
-// Stand-in for Unity's UnityEngine.Network.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-
+// Stands in for Unity's legacy UnityEngine.Network: the local player is the device, at
+// StandInSettings.ipAddress.
 namespace UnityEngine
 {
     public sealed class Network
     {
-        public static NetworkPlayer player { get; set; }
+        public static NetworkPlayer player
+        {
+            get { return new NetworkPlayer { ipAddress = StandInSettings.ipAddress }; }
+        }
     }
 }

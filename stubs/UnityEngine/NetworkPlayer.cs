@@ -1,15 +1,8 @@
-// Stand-in for Unity's UnityEngine.NetworkPlayer.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-
+// Stands in for Unity's legacy UnityEngine.NetworkPlayer: a network player's address.
 namespace UnityEngine
 {
     public struct NetworkPlayer
     {
-        public string ipAddress { get; set; }
+        public string ipAddress { get; internal set; }
     }
 }

@@ -2,6 +2,7 @@
 // device facts from: the player program fills these fields (from a settings file via Load), tests set
 // them directly.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Text.Json;
@@ -24,6 +25,23 @@ namespace UnityEngine
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static string deviceUniqueIdentifier = "0123456789abcdef0123456789abcdef";
         public static string operatingSystem = "Android OS 8.1.0 / API-27";
+        /// <summary>
+        /// The Android activity's answers to JavaInterface's device queries, by Java method name; a query
+        /// missing here throws as a Java exception would, a null answer is a Java null.
+        /// </summary>
+        public static Dictionary<string, string> device = new Dictionary<string, string>
+        {
+            { "getImei", "358240051111110" },
+            { "getMacAddress", "02:00:00:00:00:00" },
+            { "getDeviceType", "Pixel 2" },
+            { "getOperator", "T-Mobile" },
+            { "getBrand", "google" },
+            { "getSerial", "FA79N1A00001" },
+        };
+        /// <summary>Network.player.ipAddress.</summary>
+        public static string ipAddress = "127.0.0.1";
+        /// <summary>What the iOS native stand-in (stubs/iOSNative) answers to _zw_ios_wx_installed.</summary>
+        public static bool iosWXInstalled;
         /// <summary>Set by Application.Quit; the player program ends its loop when it sees it.</summary>
         public static volatile bool quitRequested;
 
