@@ -10,6 +10,6 @@ namespace UnityEngine
 {
     public sealed class CanvasGroup : UnityEngine.Behaviour
     {
-        public float alpha { get; set; }
+        public float alpha { get; set; } = 1f;
     }
 }
