@@ -37,9 +37,8 @@ public class AssetBundleUnloader
             return;
         }
         DateTime now = DateTime.Now;
-        // TimeSpan.Seconds is only the seconds part (0–59), so 61 seconds gives 1 and blocks the
-        // queue until the next minute; TotalSeconds is the full value.
-        int pass = (now - first.Value.addTime).Seconds;
+        // The whole time waited, in seconds.
+        double pass = (now - first.Value.addTime).TotalSeconds;
         if (pass < 2)
         {
             return;

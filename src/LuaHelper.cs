@@ -6,7 +6,6 @@ using garnoNor.UI;
 using garnoNor.Fx;
 using UnityEngine.UI.Extensions;
 using System.Security.Cryptography;
-using AlibabaSDKPlugin;
 /// <summary>
 /// 这个类提供给Lua使用。(lua不能做复杂计算，复杂计算由C#完成；同时lua不能做异步操作，异步的操作由C#做，做完后通知LUA)
 /// </summary>

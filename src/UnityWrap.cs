@@ -4,7 +4,6 @@ using UnityEngine;
 using LuaInterface;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using detail;
 using Unity.IO.Compression;
 using System.Linq;
 

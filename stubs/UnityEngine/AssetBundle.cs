@@ -19,6 +19,7 @@ namespace UnityEngine
             {
                 { ".txt", (name, data, bundle) => new TextAsset(data) },
                 { ".bytes", (name, data, bundle) => new TextAsset(data) },
+                { ".prefab.json", PrefabLoader.Load },
             };
 
         // Real paths of the bundles loaded now: Unity refuses to load the same bundle twice.

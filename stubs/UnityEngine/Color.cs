@@ -31,6 +31,8 @@ namespace UnityEngine
         public static Color white { get { return new Color(1F, 1F, 1F, 1F); } }
 
         // Approximate, as Unity: compared as Vector4s.
+        public static Color operator +(Color a, Color b) { return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a); }
+        public static Color operator /(Color a, float d) { return new Color(a.r / d, a.g / d, a.b / d, a.a / d); }
         public static bool operator ==(Color lhs, Color rhs) { return (Vector4)lhs == (Vector4)rhs; }
         public static bool operator !=(Color lhs, Color rhs) { return !(lhs == rhs); }
 

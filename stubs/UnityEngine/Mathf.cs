@@ -30,6 +30,11 @@ namespace UnityEngine
         // Unlike Math.Sign, 0 counts as positive.
         public static float Sign(float f) { return f >= 0F ? 1F : -1F; }
 
+        public static int Clamp(int value, int min, int max)
+        {
+            return value < min ? min : value > max ? max : value;
+        }
+
         public static float Clamp(float value, float min, float max)
         {
             if (value < min)

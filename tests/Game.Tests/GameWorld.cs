@@ -37,6 +37,11 @@ static class GameWorld
         PlayerLoop.Reset();
         GameTime.currentDeltaSeconds = 0;
         GameTime.timezoneDeltaHours = 0;
+        // The game's bundle and asset caches live as long as the process: start each test empty.
+        CachedBundleMgr.SetAppCache(new string[0]);
+        CachedBundleMgr.Clear();
+        CachedAssetMgr.SetAppCache(new string[0]);
+        CachedAssetMgr.ResetSceneCache(new string[0]);
         Persistent = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Persistent);
         StandInSettings.persistentDataPath = Persistent;
