@@ -4,9 +4,8 @@ public class BillBoard : MonoBehaviour
 {
 		void Start ()
 		{
-				// The rotation faces the direction from the world origin to the camera, not from
-				// this object to the camera.
-				transform.rotation = Quaternion.LookRotation (Camera.main.transform.position);
+				// Forward points from this object to the camera.
+				transform.rotation = Quaternion.LookRotation (Camera.main.transform.position - transform.position);
 				// OneTimeOnly aims the object once and then stops per-frame updates.
 				if (playStype == Style.OneTimeOnly) {
 						this.enabled = false;
@@ -15,7 +14,7 @@ public class BillBoard : MonoBehaviour
 
 		void Update ()
 		{
-				transform.rotation = Quaternion.LookRotation (Camera.main.transform.position);
+				transform.rotation = Quaternion.LookRotation (Camera.main.transform.position - transform.position);
 		}
 
 		public Style playStype;

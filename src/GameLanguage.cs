@@ -19,12 +19,9 @@ public class GameLanguage
        curLanguage = LanguageType.ELanguageChinese;
     }
 
-    /// <summary>
-    /// Always returns English, whatever is stored.
-    /// </summary>
     public static LanguageType GetCurrentLanguage()
     {
-		return LanguageType.ELanguageEnglish;
+		return curLanguage;
     }
 
     /// <summary>

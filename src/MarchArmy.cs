@@ -38,7 +38,7 @@ public class MarchArmy : MonoBehaviour
 	void UpdateArmy()
 	{
 		// Allows one more tick after the last step before snapping to dst and stopping.
-		if(curUpdateNum > maxUpdateNum)
+		if(curUpdateNum >= maxUpdateNum)
 		{
 			transform.localPosition = dst;
 			CancelInvoke();

@@ -1,6 +1,7 @@
 // Stand-in for the device's input and screen: one command a line, as a person or a native plug-in
 // would act on the running game.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using UnityEngine;
@@ -27,10 +28,36 @@ namespace Player
                     if (words.Length < 2) break;
                     Click(Target(words[1], output));
                     return true;
+                case "down":
+                    if (words.Length < 2) break;
+                    Down(Target(words[1], output));
+                    return true;
+                case "up":
+                    if (words.Length < 2) break;
+                    Up(Target(words[1], output));
+                    return true;
+                case "type":
+                    if (words.Length < 3) break;
+                    Type(Target(words[1], output), words[2], output);
+                    return true;
+                case "set":
+                    if (words.Length < 3) break;
+                    Set(Target(words[1], output), words[2], output);
+                    return true;
                 case "send":
                     if (words.Length < 3) break;
                     string[] rest = words[2].Split(new char[] { ' ' }, 2);
                     PlayerLoop.SendMessage(words[1], rest[0], rest.Length > 1 ? rest[1] : null);
+                    return true;
+                case "drag":
+                    if (words.Length < 3) break;
+                    string[] dragArgs = words[2].Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    float dragX, dragY;
+                    int dragSteps = 1;
+                    if (dragArgs.Length < 2 || !float.TryParse(dragArgs[0], NumberStyles.Float, CultureInfo.InvariantCulture, out dragX)
+                        || !float.TryParse(dragArgs[1], NumberStyles.Float, CultureInfo.InvariantCulture, out dragY)
+                        || (dragArgs.Length > 2 && !int.TryParse(dragArgs[2], out dragSteps)) || dragSteps < 1) break;
+                    Drag(Target(words[1], output), new Vector2(dragX, dragY), dragSteps);
                     return true;
                 case "pause":
                     PlayerLoop.ApplicationPause(true);
@@ -83,7 +110,126 @@ namespace Player
             }
         }
 
-        // The active hierarchy, one object a line, with each Text's text: the stand-in's screen.
+        // A drag from the object's position by delta in equal steps, as the event system delivers
+        // it: to the nearest object from this one up with a drag handler, to each of its enabled
+        // handlers, potential drag and begin drag, a drag each step, then end drag.
+        public static void Drag(GameObject go, Vector2 delta, int steps)
+        {
+            if (go == null)
+            {
+                return;
+            }
+
+            Vector2 start = go.transform.position;
+            while (go != null && Handlers<IDragHandler>(go).Length == 0)
+            {
+                go = go.transform.parent == null ? null : go.transform.parent.gameObject;
+            }
+            if (go == null)
+            {
+                return;
+            }
+
+            PointerEventData data = new PointerEventData { position = start, pressPosition = start };
+            foreach (IInitializePotentialDragHandler handler in Handlers<IInitializePotentialDragHandler>(go))
+            {
+                handler.OnInitializePotentialDrag(data);
+            }
+            foreach (IBeginDragHandler handler in Handlers<IBeginDragHandler>(go))
+            {
+                handler.OnBeginDrag(data);
+            }
+            for (int i = 1; i <= steps; ++i)
+            {
+                Vector2 position = start + delta * ((float)i / steps);
+                data.delta = position - data.position;
+                data.position = position;
+                foreach (IDragHandler handler in Handlers<IDragHandler>(go))
+                {
+                    handler.OnDrag(data);
+                }
+            }
+            foreach (IEndDragHandler handler in Handlers<IEndDragHandler>(go))
+            {
+                handler.OnEndDrag(data);
+            }
+        }
+
+        static T[] Handlers<T>(GameObject go)
+        {
+            return Array.FindAll(go.GetComponents<T>(), handler => !(handler is Behaviour behaviour) || behaviour.isActiveAndEnabled);
+        }
+
+        // Pointer down (held until up), as the event system sends a press.
+        public static void Down(GameObject go)
+        {
+            if (go == null)
+            {
+                return;
+            }
+            foreach (IPointerDownHandler handler in go.GetComponents<IPointerDownHandler>())
+            {
+                handler.OnPointerDown(new PointerEventData());
+            }
+        }
+
+        public static void Up(GameObject go)
+        {
+            if (go == null)
+            {
+                return;
+            }
+            foreach (IPointerUpHandler handler in go.GetComponents<IPointerUpHandler>())
+            {
+                handler.OnPointerUp(new PointerEventData());
+            }
+        }
+
+        // Typing into an InputField on the on-screen keyboard: the field's text is selected on focus,
+        // so the typed text replaces it, a character at a time; then the edit ends (keyboard done).
+        public static void Type(GameObject go, string text, TextWriter output)
+        {
+            InputField input = go == null ? null : go.GetComponent<InputField>();
+            if (input == null)
+            {
+                if (go != null) output.WriteLine("no InputField at " + go.name);
+                return;
+            }
+            input.ActivateInputField();
+            for (int i = 1; i <= text.Length; ++i)
+            {
+                input.text = text.Substring(0, i);
+            }
+            input.DeactivateInputField();
+        }
+
+        // Turns a Toggle on or off (true / false) or drags a Slider to a value.
+        public static void Set(GameObject go, string value, TextWriter output)
+        {
+            if (go == null)
+            {
+                return;
+            }
+            Toggle toggle = go.GetComponent<Toggle>();
+            Slider slider = go.GetComponent<Slider>();
+            bool on;
+            float number;
+            if (toggle != null && bool.TryParse(value, out on))
+            {
+                toggle.isOn = on;
+            }
+            else if (slider != null && float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+            {
+                slider.value = number;
+            }
+            else
+            {
+                output.WriteLine("cannot set " + go.name + " to " + value + " (a Toggle takes true or false, a Slider a number)");
+            }
+        }
+
+        // The active hierarchy, one object a line, with each Text's text, Toggle's state, Slider's value
+        // and InputField's text, then the labels OnGUI drew in the last frame: the stand-in's screen.
         public static string Dump()
         {
             StringBuilder sb = new StringBuilder();
@@ -91,6 +237,10 @@ namespace Player
             foreach (GameObject root in PlayerLoop.RootObjects())
             {
                 Dump(root.transform, 0, sb);
+            }
+            foreach (var label in GUI.drawnLabels)
+            {
+                sb.Append("label at (").Append(label.position.x).Append(", ").Append(label.position.y).Append("): ").AppendLine(label.text);
             }
             return sb.ToString();
         }
@@ -107,6 +257,21 @@ namespace Player
             if (text != null)
             {
                 sb.Append(": ").Append(text.text);
+            }
+            Toggle toggle = t.GetComponent<Toggle>();
+            if (toggle != null)
+            {
+                sb.Append(toggle.isOn ? " [on]" : " [off]");
+            }
+            Slider slider = t.GetComponent<Slider>();
+            if (slider != null)
+            {
+                sb.Append(" = ").Append(slider.value.ToString(CultureInfo.InvariantCulture));
+            }
+            InputField input = t.GetComponent<InputField>();
+            if (input != null)
+            {
+                sb.Append(" [").Append(input.text).Append(']');
             }
             sb.AppendLine();
             for (int i = 0; i < t.childCount; ++i)

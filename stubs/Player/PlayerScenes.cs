@@ -40,7 +40,7 @@ namespace Player
             Make("txtOk", btnOk, typeof(RectTransform), typeof(Text));
             goDialog.SetActive(false);
             Make("Launcher", null, typeof(SceneLaunch));
-            Make("SdkHandler", null, typeof(SdkHandler), typeof(androidEventHandle), typeof(iOSEventHandle));
+            Make("SdkHandler", null, typeof(SdkHandler), typeof(androidEventHandle), typeof(iOSEventHandle), typeof(KeyboardEventHandler));
         }
 
         static void BuildSceneLogin()

@@ -10,6 +10,9 @@ namespace UnityEngine
 {
     public enum AnimatorControllerParameterType
     {
-        Trigger,
+        Float = 1,
+        Int = 3,
+        Bool = 4,
+        Trigger = 9,
     }
 }

@@ -11,6 +11,8 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         public int fullPathHash { get; set; }
-        public bool IsName(string name) { throw new System.NotImplementedException(); }
+        public float normalizedTime { get; set; }
+        // The state played by that name's hash (Animator.StringToHash).
+        public bool IsName(string name) { return Animator.StringToHash(name) == fullPathHash; }
     }
 }

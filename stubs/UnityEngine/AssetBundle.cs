@@ -1,6 +1,7 @@
 // Stands in for UnityEngine.AssetBundle in a format of the stand-in's own: a zip archive whose entries
-// are assets, each read by the loader registered for its extension (.txt and .bytes give TextAssets;
-// an entry AssetBundleManifest.json gives the AssetBundleManifest). Build one with AssetBundleBuilder.
+// are assets, each read by the loader registered for its extension (.txt and .bytes give TextAssets,
+// .png a Sprite; an entry AssetBundleManifest.json gives the AssetBundleManifest). Build one with
+// AssetBundleBuilder.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,6 +21,7 @@ namespace UnityEngine
                 { ".txt", (name, data, bundle) => new TextAsset(data) },
                 { ".bytes", (name, data, bundle) => new TextAsset(data) },
                 { ".prefab.json", PrefabLoader.Load },
+                { ".png", Sprite.LoadPng },
             };
 
         // Real paths of the bundles loaded now: Unity refuses to load the same bundle twice.
@@ -89,7 +91,8 @@ namespace UnityEngine
             }
             Object asset = null;
             string entry = entries?.Keys.FirstOrDefault(key => IsAsset(key, name));
-            if (entry != null && !loadedAssets.TryGetValue(entry, out asset))
+            // An asset destroyed (DestroyImmediate(asset, true)) loads again from the bundle, as in Unity.
+            if (entry != null && (!loadedAssets.TryGetValue(entry, out asset) || asset == null))
             {
                 asset = LoadEntry(entry, entries[entry], this);
                 loadedAssets[entry] = asset;

@@ -11,6 +11,7 @@ namespace UnityEngine
     public sealed class BoxCollider : UnityEngine.Collider
     {
         public Vector3 center { get; set; }
-        public Vector3 size { get; set; }
+        // A new box is a unit cube, as in Unity.
+        public Vector3 size { get; set; } = Vector3.one;
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for Unity's UnityEngine.CanvasRenderer.
+// Stand-in for Unity's UnityEngine.CanvasRenderer: the colour (and alpha) the canvas multiplies its
+// Graphic's vertices by, which Graphic's cross-fades animate; nothing is drawn.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,7 +11,15 @@ namespace UnityEngine
 {
     public sealed class CanvasRenderer : UnityEngine.Component
     {
-        public void SetAlpha(float alpha) { throw new System.NotImplementedException(); }
-        public void SetColor(Color color) { throw new System.NotImplementedException(); }
+        Color m_Color = Color.white;
+
+        public Color GetColor() { return m_Color; }
+        public void SetColor(Color color) { m_Color = color; }
+        public float GetAlpha() { return m_Color.a; }
+
+        public void SetAlpha(float alpha)
+        {
+            m_Color = new Color(m_Color.r, m_Color.g, m_Color.b, alpha);
+        }
     }
 }

@@ -10,6 +10,9 @@ namespace UnityEngine
 {
     public sealed class Cubemap : UnityEngine.Texture
     {
-        public void Apply() { throw new System.NotImplementedException(); }
+        // Uploads the faces to the GPU in Unity; nothing is drawn here.
+        public void Apply()
+        {
+        }
     }
 }

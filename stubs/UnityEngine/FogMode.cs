@@ -10,6 +10,8 @@ namespace UnityEngine
 {
     public enum FogMode
     {
-        Linear,
+        Linear = 1,
+        Exponential = 2,
+        ExponentialSquared = 3,
     }
 }

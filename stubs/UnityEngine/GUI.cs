@@ -1,4 +1,5 @@
-// Stand-in for Unity's UnityEngine.GUI.
+// Stand-in for Unity's UnityEngine.GUI (immediate-mode GUI drawn from OnGUI): nothing is drawn, but the
+// labels drawn in the last frame are kept for the player's screen dump.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,6 +11,23 @@ namespace UnityEngine
 {
     public class GUI
     {
-        public static void Label(Rect position, string text, GUIStyle style) { throw new System.NotImplementedException(); }
+        static readonly List<(Rect position, string text)> s_Labels = new List<(Rect position, string text)>();
+
+        public static void Label(Rect position, string text, GUIStyle style)
+        {
+            s_Labels.Add((position, text));
+        }
+
+        // Stand-in only: the labels drawn by OnGUI in the last frame, in the order drawn.
+        public static (Rect position, string text)[] drawnLabels
+        {
+            get { return s_Labels.ToArray(); }
+        }
+
+        // PlayerLoop calls this before each frame's OnGUI: what was drawn before is gone.
+        internal static void BeginFrame()
+        {
+            s_Labels.Clear();
+        }
     }
 }

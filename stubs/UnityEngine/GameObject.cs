@@ -86,7 +86,15 @@ namespace UnityEngine
         public int layer
         {
             get { return m_Layer; }
-            set { m_Layer = value; }
+            set
+            {
+                if (value < 0 || value > 31)
+                {
+                    Debug.LogError("A game object can only be in one layer. The layer needs to be in the range [0...31]");
+                    return;
+                }
+                m_Layer = value;
+            }
         }
 
         public void SetActive(bool value)

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Graphics.
+// Stand-in for Unity's UnityEngine.Graphics. Nothing is drawn.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,6 +10,9 @@ namespace UnityEngine
 {
     public sealed class Graphics
     {
-        public static void Blit(Texture source, RenderTexture dest, Material mat) { throw new System.NotImplementedException(); }
+        // Copies source into dest through the material's shader in Unity; nothing is drawn here.
+        public static void Blit(Texture source, RenderTexture dest, Material mat)
+        {
+        }
     }
 }

@@ -10,9 +10,10 @@ namespace UnityEngine
 {
     public sealed class RenderSettings : UnityEngine.Object
     {
-        public static FogMode fogMode { get; set; }
-        public static float fogDensity { get; set; }
-        public static float fogEndDistance { get; set; }
+        // A new scene's fog settings until set.
+        public static FogMode fogMode { get; set; } = FogMode.ExponentialSquared;
+        public static float fogDensity { get; set; } = 0.01f;
+        public static float fogEndDistance { get; set; } = 300f;
         public static float fogStartDistance { get; set; }
     }
 }

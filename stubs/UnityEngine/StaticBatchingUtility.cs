@@ -10,6 +10,9 @@ namespace UnityEngine
 {
     public sealed class StaticBatchingUtility
     {
-        public static void Combine(GameObject staticBatchRoot) { throw new System.NotImplementedException(); }
+        // Merges the static meshes under the root for fewer draw calls in Unity; nothing is drawn here.
+        public static void Combine(GameObject staticBatchRoot)
+        {
+        }
     }
 }

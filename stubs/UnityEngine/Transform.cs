@@ -63,10 +63,11 @@ namespace UnityEngine
             set { localRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
         }
 
-        // Keeps the angles last set, as Unity does, so that reading back gives the same values.
+        // Keeps the angles last set, as Unity does, so that reading back gives the same values, each
+        // normalised to 0..360 as Unity reads them back (-90 reads 270).
         public Vector3 localEulerAngles
         {
-            get { return m_HasEulerHint ? m_EulerHint : m_LocalRotation.eulerAngles; }
+            get { return m_HasEulerHint ? new Vector3(Mathf.Repeat(m_EulerHint.x, 360f), Mathf.Repeat(m_EulerHint.y, 360f), Mathf.Repeat(m_EulerHint.z, 360f)) : m_LocalRotation.eulerAngles; }
             set
             {
                 m_LocalRotation = Quaternion.Euler(value);

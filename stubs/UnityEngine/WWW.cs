@@ -72,16 +72,21 @@ namespace UnityEngine
             get { return done ? failure : null; }
         }
 
-        /// <summary>Needs Texture2D image decoding, which the stand-in does not have yet.</summary>
+        /// <summary>Gives the texture the size of the PNG downloaded (see Texture2D.LoadPng).</summary>
         public void LoadImageIntoTexture(Texture2D texture)
         {
-            throw new NotImplementedException("WWW.LoadImageIntoTexture needs Texture2D image loading");
+            texture.LoadPng(bytes);
         }
 
-        /// <summary>Needs AudioClip decoding, which the stand-in does not have yet.</summary>
+        /// <summary>A clip of the WAV downloaded (length, channels, frequency); null, logged, for other data.</summary>
         public AudioClip GetAudioClip(bool threeD, bool stream)
         {
-            throw new NotImplementedException("WWW.GetAudioClip needs AudioClip loading");
+            AudioClip clip = AudioClip.FromWav(bytes);
+            if (clip is null)
+            {
+                Debug.LogError("GetAudioClip: the data is not a WAV file");
+            }
+            return clip;
         }
 
         /// <summary>Stops a download still running.</summary>

@@ -42,6 +42,11 @@ static class GameWorld
         CachedBundleMgr.Clear();
         CachedAssetMgr.SetAppCache(new string[0]);
         CachedAssetMgr.ResetSceneCache(new string[0]);
+        CachedSpriteMgr.SetAppCache(new string[0]);
+        CachedSpriteMgr.ResetSceneCache(new string[0]);
+        CachedSpriteMgr.Clear();
+        CachedSoundMgr.SetAppCache(new string[0]);
+        CachedSoundMgr.Clear();
         Persistent = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Persistent);
         StandInSettings.persistentDataPath = Persistent;

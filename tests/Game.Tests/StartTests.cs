@@ -7,6 +7,13 @@ using Xunit;
 // The start: SceneLaunch asks the version server, then SceneLogin's GameMain boots the Lua game.
 public class StartTests
 {
+    // A fresh player whose stored language is English, as the launcher's strings below are.
+    static void Reset()
+    {
+        GameWorld.Reset();
+        GameLanguage.SetCurrentLanguage((int)LanguageType.ELanguageEnglish);
+    }
+
     static string Status()
     {
         return SceneManager.GetActiveScene().name;
@@ -15,7 +22,7 @@ public class StartTests
     [Fact]
     public void LauncherFindsNothingNewerAndGameMainBootsLua()
     {
-        GameWorld.Reset();
+        Reset();
         int port = GameWorld.FreePort();
         using (GameWorld.VersionServer(port))
         {
@@ -49,7 +56,7 @@ public class StartTests
     [Fact]
     public void FailStatusPromptsReinstallAndStays()
     {
-        GameWorld.Reset();
+        Reset();
         int port = GameWorld.FreePort();
         using (GameWorld.VersionServer(port, minVersion: 5))
         {
@@ -64,7 +71,7 @@ public class StartTests
     [Fact]
     public void UpgradeStatusPromptsWithTotalPatchSize()
     {
-        GameWorld.Reset();
+        Reset();
         int port = GameWorld.FreePort();
         using (GameWorld.VersionServer(port, 0, (2, 3000), (3, 5000)))
         {
@@ -78,7 +85,7 @@ public class StartTests
     [Fact]
     public void NoAnswerPromptsAndOkAsksAgain()
     {
-        GameWorld.Reset();
+        Reset();
         int port = GameWorld.FreePort();
         GameWorld.Installed(port);
         GameWorld.LoadScene("SceneLaunch");

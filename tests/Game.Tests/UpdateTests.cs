@@ -8,6 +8,13 @@ using Xunit;
 // update check Lua asks for.
 public class UpdateTests
 {
+    // A fresh player whose stored language is English, as the launcher's strings below are.
+    static void Reset()
+    {
+        GameWorld.Reset();
+        GameLanguage.SetCurrentLanguage((int)LanguageType.ELanguageEnglish);
+    }
+
     static bool Dialog(string text)
     {
         return GameWorld.Text("Canvas/goDialog/txtContent") == text;
@@ -40,7 +47,7 @@ public class UpdateTests
     [Fact]
     public void NewerPatchesDownloadDecompressAndTheLastOneBoots()
     {
-        GameWorld.Reset();
+        Reset();
         int port = GameWorld.FreePort();
         using (GameWorld.VersionServer(port))
         {
@@ -62,7 +69,7 @@ public class UpdateTests
     [Fact]
     public void PatchOfAnotherSizeThanListedShowsDownloadFailedAndOkRetries()
     {
-        GameWorld.Reset();
+        Reset();
         int port = GameWorld.FreePort();
         using (GameWorld.VersionServer(port))
         {
@@ -86,7 +93,7 @@ public class UpdateTests
     [Fact]
     public void FirstInstallDecompressesEveryPartAndRecordsThePackageVersion()
     {
-        GameWorld.Reset();
+        Reset();
         Streaming("assets1.7z", "assets2.7z");
         GameWorld.WritePatch("old/stale.txt", new byte[] { 1 });
         int port = GameWorld.FreePort();
@@ -130,7 +137,7 @@ public class UpdateTests
     [Fact]
     public void FailedPartShowsDecompressFailedAndOkRetries()
     {
-        GameWorld.Reset();
+        Reset();
         string streaming = Streaming("assets1.7z", "assets2.7z");
         File.WriteAllBytes(streaming + "/assets2.7z", new byte[] { 1, 2, 3 });
         int port = GameWorld.FreePort();
@@ -150,7 +157,7 @@ public class UpdateTests
     [Fact]
     public void UpdateCheckAnswersWhetherTheServerListsANewerPatch()
     {
-        GameWorld.Reset();
+        Reset();
         int port = GameWorld.FreePort();
         using (GameWorld.VersionServer(port))
         {

@@ -121,7 +121,8 @@ namespace UnityEngine
 
         static object CopyValue(object value, Dictionary<object, object> map)
         {
-            if (value == null || value is string || value is Delegate || value.GetType().IsValueType)
+            // A [Serializable] struct is copied below, so that the object references it holds are remapped.
+            if (value == null || value is string || value is Delegate || value.GetType().IsValueType && !value.GetType().IsDefined(typeof(SerializableAttribute), false))
             {
                 return value;
             }

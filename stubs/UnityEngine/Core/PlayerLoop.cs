@@ -25,7 +25,8 @@ namespace UnityEngine
         }
 
         // One frame: Time advance, Start of new behaviours, Update, coroutines, Invoke timers, scene
-        // loads, LateUpdate, OnGUI, end-of-frame coroutines, then the pending Destroy calls.
+        // loads, LateUpdate, rendering (Camera.RenderFrame), OnGUI, end-of-frame coroutines, then the
+        // pending Destroy calls.
         public static void RunFrame()
         {
             Time.Advance();
@@ -47,6 +48,8 @@ namespace UnityEngine
             Invoker.Run();
             SceneManager.ProcessLoads();
             SendToStarted("LateUpdate");
+            Camera.RenderFrame();
+            GUI.BeginFrame();
             SendToStarted("OnGUI");
             Coroutine.RunPhase(true);
             ProcessDestroys();

@@ -10,5 +10,6 @@ namespace UnityEngine.EventSystems
 {
     public interface IInitializePotentialDragHandler : UnityEngine.EventSystems.IEventSystemHandler
     {
+        void OnInitializePotentialDrag(PointerEventData eventData);
     }
 }

@@ -42,6 +42,11 @@ namespace UnityEngine
         public static string ipAddress = "127.0.0.1";
         /// <summary>What the iOS native stand-in (stubs/iOSNative) answers to _zw_ios_wx_installed.</summary>
         public static bool iosWXInstalled;
+        /// <summary>
+        /// The project's layer names by number (0..31), as LayerMask.NameToLayer reads them; Unity's
+        /// built-in ones by default, the rest unnamed ("").
+        /// </summary>
+        public static string[] layers = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
         /// <summary>Set by Application.Quit; the player program ends its loop when it sees it.</summary>
         public static volatile bool quitRequested;
 

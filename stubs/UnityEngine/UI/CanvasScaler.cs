@@ -11,7 +11,7 @@ namespace UnityEngine.UI
     public class CanvasScaler : UnityEngine.EventSystems.UIBehaviour
     {
         public CanvasScaler.ScaleMode uiScaleMode { get; set; }
-        public float scaleFactor { get; set; }
+        public float scaleFactor { get; set; } = 1f;
         public enum ScaleMode
         {
             ConstantPixelSize,

@@ -8,6 +8,7 @@ using UnityEngine.Rendering;
 
 namespace UnityEngine.UI
 {
+    [RequireComponent(typeof(RectTransform))]
     public class LayoutElement : UnityEngine.EventSystems.UIBehaviour
     {
         public float preferredHeight { get; set; }

@@ -8,10 +8,32 @@ using UnityEngine.Rendering;
 
 namespace UnityEngine.UI
 {
-    public class Selectable : UnityEngine.EventSystems.UIBehaviour
+    // Unity also moves the selection and plays the transition (tint, sprite swap) of the pressed
+    // state here; the stand-in keeps only whether the pointer is down and inside.
+    public class Selectable : UnityEngine.EventSystems.UIBehaviour, UnityEngine.EventSystems.IPointerDownHandler, UnityEngine.EventSystems.IPointerUpHandler
     {
-        public virtual void OnPointerDown(PointerEventData eventData) { throw new System.NotImplementedException(); }
-        public virtual void OnPointerExit(PointerEventData eventData) { throw new System.NotImplementedException(); }
-        public virtual void OnPointerUp(PointerEventData eventData) { throw new System.NotImplementedException(); }
+        bool m_PointerDown;
+        bool m_PointerInside;
+
+        protected bool IsPressed()
+        {
+            return IsActive() && m_PointerInside && m_PointerDown;
+        }
+
+        public virtual void OnPointerDown(PointerEventData eventData)
+        {
+            m_PointerDown = true;
+            m_PointerInside = true;
+        }
+
+        public virtual void OnPointerExit(PointerEventData eventData)
+        {
+            m_PointerInside = false;
+        }
+
+        public virtual void OnPointerUp(PointerEventData eventData)
+        {
+            m_PointerDown = false;
+        }
     }
 }
