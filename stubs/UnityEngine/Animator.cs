@@ -1,11 +1,5 @@
 // Stand-in for Unity's UnityEngine.Animator: the current state (its hash and normalized time) and the
 // playback speed. There is no controller or clip here, so nothing is evaluated or moved.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
 
 namespace UnityEngine
 {

@@ -1,12 +1,6 @@
 // Stand-in for Unity's UnityEngine.AudioSource.
 // Nothing is heard: a played clip counts as playing for its length in Time from Play, or until Stop
 // when looping.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
 
 namespace UnityEngine
 {

@@ -1,11 +1,5 @@
 // Stand-in for Unity's UnityEngine.CanvasRenderer: the colour (and alpha) the canvas multiplies its
 // Graphic's vertices by, which Graphic's cross-fades animate; nothing is drawn.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
 
 namespace UnityEngine
 {

@@ -1,10 +1,4 @@
 // Stand-in for Unity's UnityEngine.FogMode.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
 
 namespace UnityEngine
 {

@@ -1,11 +1,5 @@
 // Stand-in for Unity's UnityEngine.LayerMask: layer names from StandInSettings.layers (the project's
 // tag and layer settings).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
 
 namespace UnityEngine
 {

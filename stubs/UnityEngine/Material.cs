@@ -1,13 +1,7 @@
 // Stand-in for Unity's UnityEngine.Material: a shader and the values of its properties, kept by name
 // (floats; colours and vectors, which share one slot per name as in Unity; textures; a texture's tiling
 // in its "<name>_ST" vector). Nothing is drawn.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Collections.Immutable;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
 
 namespace UnityEngine
 {

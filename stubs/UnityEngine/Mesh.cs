@@ -1,11 +1,5 @@
 // Stand-in for Unity's UnityEngine.Mesh: vertices, triangles, uv sets and colours, each read and
 // written as a copy of the array, as Unity does. Nothing is uploaded or drawn.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
 
 namespace UnityEngine
 {

@@ -1,11 +1,5 @@
 // Stand-in for Unity's UnityEngine.ParticleSystem: whether it plays, is paused or is stopped (Play, Pause
 // and Stop act on the child systems too, as Unity's do by default). No particles are simulated or drawn.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
 
 namespace UnityEngine
 {

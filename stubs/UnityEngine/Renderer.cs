@@ -1,11 +1,5 @@
 // Stand-in for Unity's UnityEngine.Renderer: what a renderer keeps (materials, sorting order, lightmap
 // index and scale-offset); nothing is drawn.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
 
 namespace UnityEngine
 {
