@@ -40,8 +40,6 @@ public class RainManager : MonoBehaviour
     private Mesh CreateMesh()
     {
         Vector3[] vertices = new Vector3[numberOfParticles * 4];
-        Vector2[] uv = new Vector2[numberOfParticles * 4];
-        int[] triangles = new int[numberOfParticles * 6];
         float half = areaSize * 0.5f;
         for (int i = 0; i < numberOfParticles; ++i)
         {
@@ -52,11 +50,26 @@ public class RainManager : MonoBehaviour
             vertices[v + 1] = bottom + new Vector3(dropWidth * 0.5f, 0f, 0f);
             vertices[v + 2] = bottom + new Vector3(-dropWidth * 0.5f, dropLength, 0f);
             vertices[v + 3] = bottom + new Vector3(dropWidth * 0.5f, dropLength, 0f);
+        }
+
+        return QuadMesh("RainDrops", vertices);
+    }
+
+    /// <summary>
+    /// A mesh of the quads whose corners come four at a time in vertices (bottom left, bottom
+    /// right, top left, top right), each with the whole texture and two triangles.
+    /// </summary>
+    internal static Mesh QuadMesh(string name, Vector3[] vertices)
+    {
+        Vector2[] uv = new Vector2[vertices.Length];
+        int[] triangles = new int[vertices.Length / 4 * 6];
+        for (int v = 0; v < vertices.Length; v += 4)
+        {
             uv[v] = new Vector2(0f, 0f);
             uv[v + 1] = new Vector2(1f, 0f);
             uv[v + 2] = new Vector2(0f, 1f);
             uv[v + 3] = new Vector2(1f, 1f);
-            int t = i * 6;
+            int t = v / 4 * 6;
             triangles[t] = v;
             triangles[t + 1] = v + 2;
             triangles[t + 2] = v + 1;
@@ -66,7 +79,7 @@ public class RainManager : MonoBehaviour
         }
 
         Mesh mesh = new Mesh();
-        mesh.name = "RainDrops";
+        mesh.name = name;
         mesh.vertices = vertices;
         mesh.uv = uv;
         mesh.triangles = triangles;

@@ -31,8 +31,6 @@ public class RainSplashManager : MonoBehaviour
     private Mesh CreateMesh()
     {
         Vector3[] vertices = new Vector3[numberOfParticles * 4];
-        Vector2[] uv = new Vector2[numberOfParticles * 4];
-        int[] triangles = new int[numberOfParticles * 6];
         float half = areaSize * 0.5f;
         float size = splashSize * 0.5f;
         for (int i = 0; i < numberOfParticles; ++i)
@@ -43,24 +41,8 @@ public class RainSplashManager : MonoBehaviour
             vertices[v + 1] = centre + new Vector3(size, 0f, -size);
             vertices[v + 2] = centre + new Vector3(-size, 0f, size);
             vertices[v + 3] = centre + new Vector3(size, 0f, size);
-            uv[v] = new Vector2(0f, 0f);
-            uv[v + 1] = new Vector2(1f, 0f);
-            uv[v + 2] = new Vector2(0f, 1f);
-            uv[v + 3] = new Vector2(1f, 1f);
-            int t = i * 6;
-            triangles[t] = v;
-            triangles[t + 1] = v + 2;
-            triangles[t + 2] = v + 1;
-            triangles[t + 3] = v + 2;
-            triangles[t + 4] = v + 3;
-            triangles[t + 5] = v + 1;
         }
 
-        Mesh mesh = new Mesh();
-        mesh.name = "RainSplashes";
-        mesh.vertices = vertices;
-        mesh.uv = uv;
-        mesh.triangles = triangles;
-        return mesh;
+        return RainManager.QuadMesh("RainSplashes", vertices);
     }
 }
