@@ -37,7 +37,7 @@ public class MarchArmy : MonoBehaviour
 
 	void UpdateArmy()
 	{
-		// Allows one more tick after the last step before snapping to dst and stopping.
+		// The tick after the last step snaps to dst and stops.
 		if(curUpdateNum >= maxUpdateNum)
 		{
 			transform.localPosition = dst;

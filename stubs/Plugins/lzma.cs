@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Threading;
+using SharpCompress.Archives;
 using SharpCompress.Archives.SevenZip;
 using SharpCompress.Crypto;
 using SharpCompress.Readers;
@@ -29,10 +30,10 @@ public class lzma
         try
         {
             using (source)
-            using (SevenZipArchive archive = SevenZipArchive.Open(source))
+            using (IArchive archive = SevenZipArchive.OpenArchive(source))
             {
                 string root = Path.TrimEndingDirectorySeparator(Path.GetFullPath(exctractionPath)) + Path.DirectorySeparatorChar;
-                foreach (SevenZipArchiveEntry entry in archive.Entries)
+                foreach (IArchiveEntry entry in archive.Entries)
                 {
                     if ((fullPaths || !entry.IsDirectory) && Target(root, entry.Key, fullPaths) == null)
                         return -4;
@@ -96,10 +97,10 @@ public class lzma
         try
         {
             using (source)
-            using (SevenZipArchive archive = SevenZipArchive.Open(source))
+            using (IArchive archive = SevenZipArchive.OpenArchive(source))
             {
                 int files = 0;
-                foreach (SevenZipArchiveEntry entry in archive.Entries)
+                foreach (IArchiveEntry entry in archive.Entries)
                 {
                     if (!entry.IsDirectory)
                         files++;
