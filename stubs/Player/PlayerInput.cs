@@ -36,6 +36,10 @@ namespace Player
                     if (words.Length < 2) break;
                     Up(Target(words[1], output));
                     return true;
+                case "exit":
+                    if (words.Length < 2) break;
+                    Exit(Target(words[1], output));
+                    return true;
                 case "type":
                     if (words.Length < 3) break;
                     Type(Target(words[1], output), words[2], output);
@@ -86,6 +90,23 @@ namespace Player
             return go;
         }
 
+        // Delivers an event to each handler; one that throws is logged and the rest still get it,
+        // as the event system does.
+        static void Send<T>(T[] handlers, Action<T> call)
+        {
+            foreach (T handler in handlers)
+            {
+                try
+                {
+                    call(handler);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
+            }
+        }
+
         // Pointer down, up and click, delivered to every handler on the object, as the event
         // system does for a tap.
         public static void Click(GameObject go)
@@ -96,18 +117,9 @@ namespace Player
             }
 
             PointerEventData data = new PointerEventData();
-            foreach (IPointerDownHandler handler in go.GetComponents<IPointerDownHandler>())
-            {
-                handler.OnPointerDown(data);
-            }
-            foreach (IPointerUpHandler handler in go.GetComponents<IPointerUpHandler>())
-            {
-                handler.OnPointerUp(data);
-            }
-            foreach (IPointerClickHandler handler in go.GetComponents<IPointerClickHandler>())
-            {
-                handler.OnPointerClick(data);
-            }
+            Send(go.GetComponents<IPointerDownHandler>(), handler => handler.OnPointerDown(data));
+            Send(go.GetComponents<IPointerUpHandler>(), handler => handler.OnPointerUp(data));
+            Send(go.GetComponents<IPointerClickHandler>(), handler => handler.OnPointerClick(data));
         }
 
         // A drag from the object's position by delta in equal steps, as the event system delivers
@@ -131,28 +143,16 @@ namespace Player
             }
 
             PointerEventData data = new PointerEventData { position = start, pressPosition = start };
-            foreach (IInitializePotentialDragHandler handler in Handlers<IInitializePotentialDragHandler>(go))
-            {
-                handler.OnInitializePotentialDrag(data);
-            }
-            foreach (IBeginDragHandler handler in Handlers<IBeginDragHandler>(go))
-            {
-                handler.OnBeginDrag(data);
-            }
+            Send(Handlers<IInitializePotentialDragHandler>(go), handler => handler.OnInitializePotentialDrag(data));
+            Send(Handlers<IBeginDragHandler>(go), handler => handler.OnBeginDrag(data));
             for (int i = 1; i <= steps; ++i)
             {
                 Vector2 position = start + delta * ((float)i / steps);
                 data.delta = position - data.position;
                 data.position = position;
-                foreach (IDragHandler handler in Handlers<IDragHandler>(go))
-                {
-                    handler.OnDrag(data);
-                }
+                Send(Handlers<IDragHandler>(go), handler => handler.OnDrag(data));
             }
-            foreach (IEndDragHandler handler in Handlers<IEndDragHandler>(go))
-            {
-                handler.OnEndDrag(data);
-            }
+            Send(Handlers<IEndDragHandler>(go), handler => handler.OnEndDrag(data));
         }
 
         static T[] Handlers<T>(GameObject go)
@@ -167,10 +167,7 @@ namespace Player
             {
                 return;
             }
-            foreach (IPointerDownHandler handler in go.GetComponents<IPointerDownHandler>())
-            {
-                handler.OnPointerDown(new PointerEventData());
-            }
+            Send(go.GetComponents<IPointerDownHandler>(), handler => handler.OnPointerDown(new PointerEventData()));
         }
 
         public static void Up(GameObject go)
@@ -179,10 +176,17 @@ namespace Player
             {
                 return;
             }
-            foreach (IPointerUpHandler handler in go.GetComponents<IPointerUpHandler>())
+            Send(go.GetComponents<IPointerUpHandler>(), handler => handler.OnPointerUp(new PointerEventData()));
+        }
+
+        // The pointer leaves the object (the finger slides off it).
+        public static void Exit(GameObject go)
+        {
+            if (go == null)
             {
-                handler.OnPointerUp(new PointerEventData());
+                return;
             }
+            Send(go.GetComponents<IPointerExitHandler>(), handler => handler.OnPointerExit(new PointerEventData()));
         }
 
         // Typing into an InputField on the on-screen keyboard: the field's text is selected on focus,

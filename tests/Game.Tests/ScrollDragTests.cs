@@ -73,8 +73,8 @@ public class ScrollDragTests
     static GameObject ListOf(int lines)
     {
         GameObject list = Instantiate(ListPrefab);
-        Give("list", list.GetComponent<InfiniteScroll>());
-        GameWorld.Lua("lines = {} rowOf = {} list:Init(0, " + lines + ", function(row, line) lines[#lines + 1] = line rowOf[line] = row end)");
+        Give("listGo", list);
+        GameWorld.Lua("list = listGo:GetComponent('InfiniteScroll') lines = {} rowOf = {} list:Init(0, " + lines + ", function(row, line) lines[#lines + 1] = line rowOf[line] = row end)");
         PlayerLoop.RunFrame();
         return list;
     }
@@ -85,8 +85,7 @@ public class ScrollDragTests
         StartLua();
         GameObject list = ListOf(100);
         Assert.Equal("0,1,2,3,4,5,6", Lua("table.concat(lines, ',')"));
-        Give("handler", list.GetComponent<ScrollRectHandler>());
-        GameWorld.Lua("ups, downs, begins, ends = 0, 0, 0, 0 handler:InitWithDarg(function() ups = ups + 1 end, function() downs = downs + 1 end)"
+        GameWorld.Lua("handler = listGo:GetComponent('ScrollRectHandler') ups, downs, begins, ends = 0, 0, 0, 0 handler:InitWithDarg(function() ups = ups + 1 end, function() downs = downs + 1 end)"
             + " handler.EndDragCallback = function() ends = ends + 1 end handler.BeginDragCallback = function() begins = begins + 1 end"
             + " dys = {} handler.OnDragCallback = function(d) dys[#dys + 1] = d.y end first = { rowOf[0], rowOf[1], rowOf[2] } lines = {}");
 
@@ -112,8 +111,7 @@ public class ScrollDragTests
     {
         StartLua();
         GameObject list = ListOf(100);
-        Give("handler", list.GetComponent<ScrollRectHandler>());
-        GameWorld.Lua("downs = 0 handler:InitWithDarg(nil, function() downs = downs + 1 end) lines = {}");
+        GameWorld.Lua("handler = listGo:GetComponent('ScrollRectHandler') downs = 0 handler:InitWithDarg(nil, function() downs = downs + 1 end) lines = {}");
 
         Input("drag List 0 20000 4");
         PlayerLoop.RunFrame();
@@ -139,8 +137,8 @@ public class ScrollDragTests
         Assert.Equal(5 + 2, tall.transform.Find("Viewport/Content").childCount);
 
         GameObject shorter = Instantiate(ListPrefab.Replace("[400, 550]", "[400, 500]"));
-        Give("list", shorter.GetComponent<InfiniteScroll>());
-        GameWorld.Lua("list:Init(0, 100, function() end)");
+        Give("listGo", shorter);
+        GameWorld.Lua("list = listGo:GetComponent('InfiniteScroll') list:Init(0, 100, function() end)");
         Assert.Equal(5 + 2, shorter.transform.Find("Viewport/Content").childCount);
 
         GameObject few = ListOf(3);
@@ -163,9 +161,9 @@ public class ScrollDragTests
                 "children": [ { "name": "P0", "components": [ { "type": "RectTransform" } ] }, { "name": "P1", "components": [ { "type": "RectTransform" } ] },
                   { "name": "P2", "components": [ { "type": "RectTransform" } ] } ] } ] } ] }
             """);
-        GameWorld.Lua("loads, renders = {}, {} function onLoad(page, jump) loads[#loads + 1] = page .. (jump and 'j' or 's') end"
-            + " function onRender(slot) renders[#renders + 1] = slot end");
-        pager.GetComponent<HInfiniteScroll>().Init(10, 1000, LuaScriptMgr.Instance.GetLuaFunction("onLoad"), LuaScriptMgr.Instance.GetLuaFunction("onRender"));
+        Give("pagerGo", pager);
+        GameWorld.Lua("loads, renders = {}, {} pager = pagerGo:GetComponent('HInfiniteScroll')"
+            + " pager:Init(10, 1000, function(page, jump) loads[#loads + 1] = page .. (jump and 'j' or 's') end, function(slot) renders[#renders + 1] = slot end)");
         RectTransform content = (RectTransform)pager.transform.Find("Viewport/Content");
 
         Input("drag Pager -200 0 4");
@@ -182,7 +180,7 @@ public class ScrollDragTests
         Assert.Equal(0f, content.anchoredPosition.x);
         Assert.Same(content.GetChild(0), Lua("renders[2]"));
 
-        pager.GetComponent<HInfiniteScroll>().SetPageNo(5);
+        GameWorld.Lua("pager:SetPageNo(5)");
         Assert.Equal(-4000f, content.anchoredPosition.x);
         Assert.Equal("1s,4j", Lua("table.concat(loads, ',')"));
     }
@@ -192,8 +190,8 @@ public class ScrollDragTests
     {
         StartLua();
         GameObject flip = new GameObject("Flip", typeof(RectTransform), typeof(HFlipDragHandler));
-        GameWorld.Lua("flips = '' function up() flips = flips .. 'u' end function down() flips = flips .. 'd' end");
-        flip.GetComponent<HFlipDragHandler>().Init(LuaScriptMgr.Instance.GetLuaFunction("up"), LuaScriptMgr.Instance.GetLuaFunction("down"));
+        Give("flip", flip);
+        GameWorld.Lua("flips = '' flip:GetComponent('HFlipDragHandler'):Init(function() flips = flips .. 'u' end, function() flips = flips .. 'd' end)");
 
         Input("drag Flip -100 300");
         Input("drag Flip -100 320");
@@ -261,12 +259,12 @@ public class ScrollDragTests
         StartLua();
         GameObject shelf = Shelf();
         Transform content = shelf.transform.Find("Viewport/Content");
-        GameWorld.Lua("seen, at = {}, nil function report(p) at = p end");
-        shelf.GetComponent<HorizontalDragHandler>().Init(LuaScriptMgr.Instance.GetLuaFunction("report"));
+        Give("shelf", shelf);
+        GameWorld.Lua("seen, at = {}, nil shelf:GetComponent('HorizontalDragHandler'):Init(function(p) at = p end)");
         foreach (int k in new[] { 0, 6 })
         {
-            Give("detecter", content.GetChild(k).GetComponent<ScrollItemAutoDetecter>());
-            GameWorld.Lua("detecter.OnVisibilityChanged = function(v) seen[#seen + 1] = '" + k + "' .. tostring(v) end");
+            Give("item", content.GetChild(k).gameObject);
+            GameWorld.Lua("detecter = item:GetComponent('ScrollItemAutoDetecter') detecter.OnVisibilityChanged = function(v) seen[#seen + 1] = '" + k + "' .. tostring(v) end");
         }
         PlayerLoop.RunFrame();
         Assert.Equal("0true", Lua("table.concat(seen, ',')"));
@@ -288,10 +286,10 @@ public class ScrollDragTests
         StartLua();
         GameObject shelf = Shelf();
         RectTransform content = (RectTransform)shelf.transform.Find("Viewport/Content");
-        GameWorld.Lua("log = '' function f(tag) return function() log = log .. tag end end");
-        LuaFunction F(string tag) => (LuaFunction)GameWorld.Lua("return f('" + tag + "')")[0];
+        Give("item", content.GetChild(1).gameObject);
         PlayerLoop.RunFrame();
-        content.GetChild(1).GetComponent<DragScrollView>().Init(F("b"), F("d"), F("e"), F("c"));
+        GameWorld.Lua("log = '' function f(tag) return function() log = log .. tag end end"
+            + " item:GetComponent('DragScrollView'):Init(f('b'), f('d'), f('e'), f('c'))");
 
         Input("drag Shelf/Viewport/Content/I1 10 50 2");
         Assert.Equal("bdde", Lua("log"));
@@ -308,7 +306,6 @@ public class ScrollDragTests
     {
         StartLua();
         GameObject button = new GameObject("Button", typeof(RectTransform), typeof(LongPress));
-        LongPress press = button.GetComponent<LongPress>();
         Give("button", button);
         GameWorld.Lua("log = '' LuaHelper.SetLongPressHanlder(button, function() log = log .. 'L' end, function() log = log .. 'U' end, function() log = log .. 'X' end, 0.5)");
         Input("down Button");
@@ -325,7 +322,7 @@ public class ScrollDragTests
         Input("up Button");
         Input("down Button");
         RunFor(0.2f);
-        press.OnPointerExit(new PointerEventData());
+        Input("exit Button");
         Input("up Button");
         RunFor(0.6f);
         Assert.Equal("LUUX", Lua("log"));

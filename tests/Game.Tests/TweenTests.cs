@@ -229,8 +229,8 @@ public class TweenTests
         Give("go", go);
         Give("image", image);
         Give("group", group);
-        Give("posY", posY);
-        GameWorld.Lua(@"local ns = garnoNor.UI
+        Give("posYGo", posY.gameObject);
+        GameWorld.Lua(@"local ns = garnoNor.UI posY = posYGo:GetComponent('TweenAnchoredPosY')
             ns.TweenPosition.Begin(go, 0.5, {x = 4, y = 0, z = 0})
             ns.TweenRotation.Begin(go, 0.5, {x = 0, y = 0, z = 0.70710678, w = 0.70710678})
             ns.TweenAlpha.Begin(image, 0.5, 0.25)
@@ -312,8 +312,8 @@ public class TweenTests
         Text label = Add<Text>("label", out GameObject go);
         TypewriterEffect typewriter = go.AddComponent<TypewriterEffect>();
         label.text = text;
-        Give("tw", typewriter);
-        GameWorld.Lua("ended = 0 tw.charsPerSecond = 10 tw.delayOnPeriod = 0.5 tw.delayOnNewLine = 1 " +
+        Give("label", go);
+        GameWorld.Lua("tw = label:GetComponent('TypewriterEffect') ended = 0 tw.charsPerSecond = 10 tw.delayOnPeriod = 0.5 tw.delayOnNewLine = 1 " +
             "tw:SetOnFinishedCallback(function() ended = ended + 1 end)");
         return typewriter;
     }
@@ -370,9 +370,9 @@ public class TweenTests
     {
         StartLua();
         GameObject go = new GameObject("href");
-        HrefTextControl control = go.AddComponent<HrefTextControl>();
-        Give("href", control);
-        object[] got = GameWorld.Lua(@"href:SetHrefText('Go <href=warcraft:12>Xian</href> or <href=item:7>Sword</href>')
+        go.AddComponent<HrefTextControl>();
+        Give("hrefGo", go);
+        object[] got = GameWorld.Lua(@"href = hrefGo:GetComponent('HrefTextControl') href:SetHrefText('Go <href=warcraft:12>Xian</href> or <href=item:7>Sword</href>')
             href:SetOnClickHandle(function(kind, a, b) clicked = kind .. '|' .. a .. '|' .. b end)
             href:OnPointerClick(nil)
             local second = href:GetHrefLink(1)
@@ -401,8 +401,8 @@ public class TweenTests
     {
         StartLua();
         LinkText link = Add<LinkText>("link", out GameObject go);
-        GameWorld.Lua("function clicked(a, b) got = a .. '|' .. b end");
-        link.Init(LuaScriptMgr.Instance.GetLuaFunction("clicked"));
+        Give("linkGo", go);
+        GameWorld.Lua("linkGo:GetComponent('LinkText'):Init(function(a, b) got = a .. '|' .. b end)");
         link.text = "Meet <href=hero:3>Li</href> at 10,20";
         link.OnPointerClick(null);
 

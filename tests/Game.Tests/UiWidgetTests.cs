@@ -137,7 +137,6 @@ public class UiWidgetTests
         Animator animator = Get<Animator>("anim");
         animator.Play(Animator.StringToHash("Idle"), 0, 0f);
         animator.SetTrigger("Jump");
-        Give("gridRect", Get<Transform>("grid"));
         GameWorld.Lua(@"got = {} local function log(s) got[#got + 1] = s end local U = UnityWrap
             U.SetTextContent(txtTitle, 'Hello', 30) U.SetCanvasOrder(imgBar, 5, true) U.SetImageFillAmount(imgBar, 0.25) U.SetImageFillOrigin(imgBar, 2)
             U.SetImageColor(imgBar, 1, 0, 0, 0.5) U.SetSliderMinValue(sldVolume, 1) U.SetSliderMaxValue(sldVolume, 8) U.SetSliderValue(sldVolume, 3)
@@ -145,7 +144,7 @@ public class UiWidgetTests
             U.SetToggleValuechanged(tglSound, function(on) log('toggle ' .. tostring(on)) end) U.SetSliderOnValueChanged(sldVolume, function(v) log('slider ' .. v) end)
             U.SetInputFieldOnValChgCB(inpName, function(t) log('change ' .. t) end) U.SetInputFieldOnEditCB(inpName, function(t) log('end ' .. t) end)
             U.ChangeMaterials(panel, 0) U.ChangeMaterial(imgBar, 1) U.ChangeMaterial(imgBar, 2) U.ResetAllTrigger(anim) U.SetGameObjectLayer(grid, 'Water')
-            U.ForceRebuildLayoutImmediate(gridRect) U.ForceRebuildLayoutImmediate(nil) U.FadeColor(btnOk, { r = 1, g = 0, b = 0 }, { r = 0, g = 0, b = 1 }, 1) U.FadeAlpha(imgBar, 1, 0, 2)");
+            U.ForceRebuildLayoutImmediate(grid.transform) U.ForceRebuildLayoutImmediate(nil) U.FadeColor(btnOk, { r = 1, g = 0, b = 0 }, { r = 0, g = 0, b = 1 }, 1) U.FadeAlpha(imgBar, 1, 0, 2)");
         Input("click Panel/btnOk", "set Panel/tglSound true", "set Panel/sldVolume 7", "type Panel/inpName Bo");
 
         Assert.Equal("click|toggle true|slider 7|change B|change Bo|end Bo", Lua("table.concat(got, '|')"));
@@ -213,8 +212,8 @@ public class UiWidgetTests
         camera.orthographic = true;
         camera.aspect = 2f;
         Camera.main = camera;
-        Give("hero", hero, "arm", arm, "cam", camera, "canvas", panel.transform);
-        object[] r = GameWorld.Lua(@"local T = TransformHelper
+        Give("hero", hero, "arm", arm, "camGo", camera.gameObject);
+        object[] r = GameWorld.Lua(@"local T, cam, canvas = TransformHelper, camGo:GetComponent('Camera'), panel.transform
             T.SetRectTransfromSize(box, 120.7, 80) T.SetRectTransformWidth(box, 150) T.SetRectTransformHeight(layout, 60) T.SetRectTransfromPos(box, 10.9, -5)
             T.SetAnchoredPosition(layout, 12.5, 7) T.SetAnchoredPosition3D(mask, 1, 2, 3) T.SetGameObjectPos(hero, 1, 2, 3) T.SetGameObjectLocalPos(arm, 0, 1, 0)
             local x, y, z = T.GetGameObjectPos(arm, 0, 0, 0) local lx, ly, lz = T.GetGameObjectLocalPos(arm, 0, 0, 0)

@@ -178,9 +178,9 @@ public class WorldEffectsTests
         Assert.False(burst.isPlaying);
         RunTo(1.05f);
         Assert.True(burst.isPlaying);
-        Give("fx", fx.GetComponent<EffectControl>());
+        Give("fxGo", fx);
 
-        GameWorld.Lua("fx:Pause()");
+        GameWorld.Lua("fx = fxGo:GetComponent('EffectControl') fx:Pause()");
         Assert.True(sparks.isPaused && burst.isPaused);
         Assert.False(glow.enabled);
         GameWorld.Lua("fx:Resume()");

@@ -10,7 +10,7 @@ namespace UnityEngine.UI
 {
     // Unity also moves the selection and plays the transition (tint, sprite swap) of the pressed
     // state here; the stand-in keeps only whether the pointer is down and inside.
-    public class Selectable : UnityEngine.EventSystems.UIBehaviour, UnityEngine.EventSystems.IPointerDownHandler, UnityEngine.EventSystems.IPointerUpHandler
+    public class Selectable : UnityEngine.EventSystems.UIBehaviour, UnityEngine.EventSystems.IPointerDownHandler, UnityEngine.EventSystems.IPointerUpHandler, UnityEngine.EventSystems.IPointerExitHandler
     {
         bool m_PointerDown;
         bool m_PointerInside;

@@ -1,0 +1,9 @@
+// Stand-in for Unity's UnityEngine.EventSystems.IPointerExitHandler.
+
+namespace UnityEngine.EventSystems
+{
+    public interface IPointerExitHandler : UnityEngine.EventSystems.IEventSystemHandler
+    {
+        void OnPointerExit(PointerEventData eventData);
+    }
+}
