@@ -232,8 +232,9 @@ namespace Player
             }
         }
 
-        // The active hierarchy, one object a line, with each Text's text, Toggle's state, Slider's value
-        // and InputField's text, then the labels OnGUI drew in the last frame: the stand-in's screen.
+        // The active hierarchy, one object a line, with each Text's text, Toggle's state, Slider's value,
+        // InputField's text and Image's or renderer's material, then the labels OnGUI drew and the image
+        // effects' materials blitted to the screen in the last frame: the stand-in's screen.
         public static string Dump()
         {
             StringBuilder sb = new StringBuilder();
@@ -245,6 +246,10 @@ namespace Player
             foreach (var label in GUI.drawnLabels)
             {
                 sb.Append("label at (").Append(label.position.x).Append(", ").Append(label.position.y).Append("): ").AppendLine(label.text);
+            }
+            foreach (Material material in Graphics.screenBlits)
+            {
+                sb.Append("image effect: ").AppendLine(material == null ? "none" : material.name);
             }
             return sb.ToString();
         }
@@ -276,6 +281,13 @@ namespace Player
             if (input != null)
             {
                 sb.Append(" [").Append(input.text).Append(']');
+            }
+            Image image = t.GetComponent<Image>();
+            Renderer renderer = t.GetComponent<Renderer>();
+            Material shown = image != null ? image.material : renderer != null ? renderer.sharedMaterial : null;
+            if (shown != null)
+            {
+                sb.Append(" (material ").Append(shown.name).Append(')');
             }
             sb.AppendLine();
             for (int i = 0; i < t.childCount; ++i)

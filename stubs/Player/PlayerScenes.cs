@@ -1,5 +1,5 @@
-// Stand-in for the game's Unity scenes: builds SceneLaunch and SceneLogin with the objects the
-// game's code looks up, as the scene files would hold them.
+// Stand-in for the game's Unity scenes: builds SceneLaunch, SceneLogin and SceneMovie with the objects
+// the game's code looks up, as the scene files would hold them.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -12,6 +12,7 @@ namespace Player
         {
             PlayerLoop.AddScene("SceneLaunch", BuildSceneLaunch);
             PlayerLoop.AddScene("SceneLogin", BuildSceneLogin);
+            PlayerLoop.AddScene("SceneMovie", BuildSceneMovie);
         }
 
         static GameObject Make(string name, GameObject parent, params Type[] components)
@@ -50,6 +51,11 @@ namespace Player
             {
                 Make("gameSoundEffect" + i, app, typeof(AudioSource));
             }
+        }
+
+        static void BuildSceneMovie()
+        {
+            Make("SceneMovie", null, typeof(SceneMovie));
         }
     }
 }

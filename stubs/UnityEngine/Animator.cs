@@ -1,5 +1,6 @@
 // Stand-in for Unity's UnityEngine.Animator: the current state (its hash and normalized time) and the
-// playback speed. There is no controller or clip here, so nothing is evaluated or moved.
+// playback speed. Of its controller, only the default state and the parameters are kept (a prefab gives
+// them as "defaultState" and "parameters"); there is no clip, so nothing is evaluated or moved.
 
 namespace UnityEngine
 {
@@ -9,6 +10,18 @@ namespace UnityEngine
         float m_NormalizedTime;
 
         public AnimatorControllerParameter[] parameters { get; set; }
+
+        // Stand-in only: the controller's default state, which the animator is in until it plays another.
+        public string defaultState
+        {
+            get { return m_DefaultState; }
+            set
+            {
+                m_DefaultState = value;
+                Play(StringToHash(value), 0, 0f);
+            }
+        }
+        string m_DefaultState;
         public float speed { get; set; } = 1f;
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)

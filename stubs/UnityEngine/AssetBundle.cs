@@ -1,7 +1,7 @@
 // Stands in for UnityEngine.AssetBundle in a format of the stand-in's own: a zip archive whose entries
 // are assets, each read by the loader registered for its extension (.txt and .bytes give TextAssets,
-// .png a Sprite; an entry AssetBundleManifest.json gives the AssetBundleManifest). Build one with
-// AssetBundleBuilder.
+// .png a Sprite, .wav an AudioClip; an entry AssetBundleManifest.json gives the AssetBundleManifest).
+// Build one with AssetBundleBuilder.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,14 +22,20 @@ namespace UnityEngine
                 { ".bytes", (name, data, bundle) => new TextAsset(data) },
                 { ".prefab.json", PrefabLoader.Load },
                 { ".png", Sprite.LoadPng },
+                { ".wav", (name, data, bundle) => AudioClip.FromWav(data) },
             };
 
         // Real paths of the bundles loaded now: Unity refuses to load the same bundle twice.
         static readonly HashSet<string> loadedFiles = new HashSet<string>();
+        // The bundles loaded now by name, and the manifest read last: what a prefab's assets may come from.
+        static readonly Dictionary<string, AssetBundle> loadedBundles = new Dictionary<string, AssetBundle>();
+        static AssetBundleManifest lastManifest;
 
         string file;
         Dictionary<string, byte[]> entries;
         readonly Dictionary<string, Object> loadedAssets = new Dictionary<string, Object>();
+        // The bundle's materials by name, as its prefabs name them.
+        internal readonly Dictionary<string, Material> m_Materials = new Dictionary<string, Material>();
 
         /// <summary>
         /// Makes entries (and Resources files) whose name ends with extension (e.g. ".prefab.json") load
@@ -68,6 +74,7 @@ namespace UnityEngine
                         bundle.entries[entry.FullName] = data.ToArray();
                     }
                     loadedFiles.Add(file);
+                    loadedBundles[bundle.name] = bundle;
                 }
                 catch (Exception e) when (e is IOException || e is InvalidDataException || e is UnauthorizedAccessException)
                 {
@@ -100,9 +107,32 @@ namespace UnityEngine
             return new AssetBundleRequest(asset);
         }
 
+        /// <summary>
+        /// An asset a prefab of this bundle names: this bundle's, else one of a loaded bundle this one
+        /// depends on, as Unity resolves a reference into another bundle; null when none has it.
+        /// </summary>
+        internal Object LoadReferencedAsset(string name)
+        {
+            Object asset = LoadAssetAsync(name).asset;
+            string[] dependencies = lastManifest == null ? new string[0] : lastManifest.GetAllDependencies(this.name);
+            foreach (string dependency in dependencies)
+            {
+                AssetBundle other;
+                if (asset == null && loadedBundles.TryGetValue(dependency, out other))
+                {
+                    asset = other.LoadAssetAsync(name).asset;
+                }
+            }
+            return asset;
+        }
+
         /// <summary>Frees the bundle's data; assets already loaded stay usable.</summary>
         public void Unload(bool unloadAllLoadedObjects)
         {
+            if (loadedBundles.TryGetValue(name, out AssetBundle current) && ReferenceEquals(current, this))
+            {
+                loadedBundles.Remove(name);
+            }
             loadedFiles.Remove(file);
             entries = null;
             loadedAssets.Clear();
@@ -165,7 +195,8 @@ namespace UnityEngine
         {
             using JsonDocument document = JsonDocument.Parse(data);
             Dictionary<string, string[]> bundles = document.RootElement.GetProperty("bundles").Deserialize<Dictionary<string, string[]>>();
-            return new AssetBundleManifest(bundles);
+            lastManifest = new AssetBundleManifest(bundles);
+            return lastManifest;
         }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for Unity's UnityEngine.Camera: a view from its transform (looking along its forward, up its
 // up) with Unity's perspective or orthographic projection for rays and viewport points. After LateUpdate
 // each frame RenderFrame "renders" every enabled camera: nothing is drawn, but the scripts on every
-// enabled renderer get OnWillRenderObject with Camera.current set, as Unity sends to the visible ones.
+// enabled renderer get OnWillRenderObject with Camera.current set, as Unity sends to the visible ones,
+// and then the scripts on the camera's object get OnRenderImage(source, destination), as image effects.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -31,9 +32,11 @@ namespace UnityEngine
         public float depth { get; set; }
         // Set while a camera renders (null otherwise).
         public static Camera current { get; private set; }
-        // Unity's is the first enabled camera tagged MainCamera; the stand-in has no tags, so whoever builds
-        // the scene assigns it.
-        public static Camera main { get; set; }
+        // The first enabled camera tagged MainCamera (null when there is none).
+        public static Camera main
+        {
+            get { return Array.Find(allCameras, camera => camera.gameObject.tag == "MainCamera"); }
+        }
 
         // Width over height of the camera's part of the screen (or target texture), unless set (until
         // ResetAspect).
@@ -117,6 +120,7 @@ namespace UnityEngine
         // renderer counts as seen) and nothing is drawn.
         internal static void RenderFrame()
         {
+            Graphics.BeginFrame();
             foreach (Camera camera in allCameras)
             {
                 current = camera;
@@ -135,8 +139,28 @@ namespace UnityEngine
                         }
                     }
                 }
+                RenderImage(camera);
             }
             current = null;
+        }
+
+        // The image effects: the camera's picture (source, the size of its part of the screen or target
+        // texture) to each enabled script on its object with OnRenderImage, into its target texture (null
+        // is the screen).
+        static void RenderImage(Camera camera)
+        {
+            RenderTexture source = null;
+            foreach (Component component in camera.gameObject.m_Components.ToArray())
+            {
+                if (component is MonoBehaviour behaviour && behaviour.isActiveAndEnabled && behaviour.m_Live
+                    && MessageDispatch.Find(behaviour.GetType(), "OnRenderImage", typeof(RenderTexture), typeof(RenderTexture)) != null)
+                {
+                    Texture size = camera.targetTexture;
+                    source = source ?? new RenderTexture((int)((size != null ? size.width : Screen.width) * camera.rect.width),
+                        (int)((size != null ? size.height : Screen.height) * camera.rect.height), 24);
+                    MessageDispatch.Send(behaviour, "OnRenderImage", source, camera.targetTexture);
+                }
+            }
         }
     }
 }

@@ -1,9 +1,14 @@
-// Stand-in for Unity's UnityEngine.DepthTextureMode.
+// Stand-in for Unity's UnityEngine.DepthTextureMode, with Unity's values.
+using System;
 
 namespace UnityEngine
 {
+    [Flags]
     public enum DepthTextureMode
     {
-        Depth,
+        None = 0,
+        Depth = 1,
+        DepthNormals = 2,
+        MotionVectors = 4,
     }
 }

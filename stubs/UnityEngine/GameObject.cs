@@ -83,6 +83,9 @@ namespace UnityEngine
             }
         }
 
+        // "Untagged" unless set (a prefab node's "tag"); Camera.main is the first camera tagged MainCamera.
+        public string tag { get; set; } = "Untagged";
+
         public int layer
         {
             get { return m_Layer; }

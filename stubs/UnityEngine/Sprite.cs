@@ -24,7 +24,7 @@ namespace UnityEngine
             return sprite;
         }
 
-        // The asset bundles' ".png" loader: a sprite of the whole PNG (its size from its header),
+        // The asset bundles' ".png" loader: a sprite of the whole PNG (its texture read by LoadPng),
         // pivot in the middle, 100 pixels per unit, as Unity imports a sprite by default.
         internal static Object LoadPng(string name, byte[] data, AssetBundle bundle)
         {

@@ -13,6 +13,7 @@ public class AssetTests
     const string Window = @"{ ""name"": ""Window"", ""components"": [ { ""type"": ""RectTransform"", ""fields"": { ""sizeDelta"": [400, 300] } } ],
         ""children"": [
             { ""name"": ""Title"", ""components"": [ { ""type"": ""RectTransform"" }, { ""type"": ""Text"", ""fields"": { ""text"": ""Hello"" } } ] },
+            { ""name"": ""Icon"", ""components"": [ { ""type"": ""RectTransform"" }, { ""type"": ""Image"", ""fields"": { ""sprite"": { ""asset"": ""icon"" } } } ] },
             { ""name"": ""List"", ""components"": [ { ""type"": ""RectTransform"" }, { ""type"": ""ScrollRect"", ""fields"": { ""content"": { ""ref"": ""List/Content"" } } } ],
               ""children"": [ { ""name"": ""Content"", ""active"": false, ""components"": [ { ""type"": ""RectTransform"" } ] } ] } ] }";
 
@@ -29,7 +30,8 @@ public class AssetTests
         AssetBundleBuilder.Write(bundles + "AssetBundle", new Dictionary<string, byte[]> {
             { "AssetBundleManifest.json", Bytes(@"{ ""bundles"": { ""ui_window"": [""common""], ""common"": [] } }") } });
         AssetBundleBuilder.Write(bundles + "ui_window", new Dictionary<string, byte[]> { { "Assets/UI/Window.prefab.json", Bytes(Window) } });
-        AssetBundleBuilder.Write(bundles + "common", new Dictionary<string, byte[]> { { "Assets/Common/Notes.txt", Bytes("notes") } });
+        AssetBundleBuilder.Write(bundles + "common", new Dictionary<string, byte[]> { { "Assets/Common/Notes.txt", Bytes("notes") },
+            { "Assets/Common/icon.png", File.ReadAllBytes(GameWorld.Data("photo.png")) } });
         GameWorld.WritePatch("assetlist.txt", Bytes("ui_window Assets/UI/Window.prefab\ncommon Assets/Common/Notes.txt\n"));
         GameWorld.LoadScene("SceneLogin");
         Assert.True(GameWorld.RunUntil(() => GameWorld.Logged("GameApp.Start")));
@@ -55,6 +57,7 @@ public class AssetTests
         GameObject win = LoadWindow();
         Assert.Equal("Window", win.name);
         Assert.Equal("Hello", win.transform.Find("Title").GetComponent<Text>().text);
+        Assert.Equal("icon", win.transform.Find("Icon").GetComponent<Image>().sprite.name);
         Assert.Equal(new Vector2(400, 300), ((RectTransform)win.transform).sizeDelta);
         Transform content = win.transform.Find("List/Content");
         Assert.False(content.gameObject.activeSelf);
@@ -110,6 +113,18 @@ public class AssetTests
         Assert.Equal("SceneMap", GameWorld.Lua("return changed")[0]);
         Assert.Equal("SceneLogin:OnLeave", GameWorld.Lua("return GameScene.events[1]")[0]);
         Assert.Equal(false, GameWorld.Lua("return called")[0]);
+    }
+
+    [Fact]
+    public void SceneMoviePlaysTheCgThenLoadsSceneLogin()
+    {
+        Boot();
+        GameWorld.Lua("LuaHelper.LoadScene('SceneMovie', function() end)");
+        Assert.True(GameWorld.RunUntil(() => GameWorld.Logged("Handheld.PlayFullScreenMovie(movie/cg.mp4, CancelOnInput)")));
+        Assert.Equal("SceneMovie", UnityWrap.GetCurSceneName());
+        lock (GameWorld.Logs) { GameWorld.Logs.Clear(); }
+        Assert.True(GameWorld.RunUntil(() => GameWorld.Logged("GameApp.Start")));
+        Assert.Equal("SceneLogin", UnityWrap.GetCurSceneName());
     }
 
     [Fact]

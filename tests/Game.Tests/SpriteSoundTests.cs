@@ -61,8 +61,9 @@ public class SpriteSoundTests
         string panel = @"{ ""name"": ""Panel"", ""components"": [ { ""type"": ""RectTransform"" } ], ""children"": [ "
             + Node("A", UiImage) + ", " + Node("B", UiImage) + ", " + Node("C", UiImage) + ", "
             + Node("Logo", UiImage + @", { ""type"": ""DynamicImage"", ""fields"": { ""ImageName"": ""b"" } }") + ", "
-            + Node("Hero", @"{ ""type"": ""SpriteRenderer"" }, { ""type"": ""BoxCollider"" }") + " ] }";
-        AssetBundleBuilder.Write(bundles + "ui_panel", new Dictionary<string, byte[]> { { "Assets/UI/Panel.prefab.json", Bytes(panel) } });
+            + Node("Hero", @"{ ""type"": ""SpriteRenderer"" }, { ""type"": ""BoxCollider"" }") + ", "
+            + Node("Audio", @"{ ""type"": ""AudioSource"", ""fields"": { ""clip"": { ""asset"": ""beep.wav"" } } }") + " ] }";
+        AssetBundleBuilder.Write(bundles + "ui_panel", new Dictionary<string, byte[]> { { "Assets/UI/Panel.prefab.json", Bytes(panel) }, { "Assets/UI/beep.wav", Wav(1) } });
         GameWorld.WritePatch("assetlist.txt", Bytes("atlas_common Assets/Atlas/common.prefab\natlas_common Assets/Atlas/Walker.prefab\nui_panel Assets/UI/Panel.prefab\n"));
         GameWorld.WritePatch("atlaslist.txt", Bytes("common a.png\ncommon b.png\n"));
         GameWorld.WritePatch("pnglist.txt", Bytes(pngList));
@@ -138,9 +139,17 @@ public class SpriteSoundTests
         GameWorld.Lua("GameSound.StopSoundEffect(2)");
         Assert.False(source.isPlaying);
         Assert.False(AsyncLoader.gameSoundEffects[0].isPlaying);
-        Take(source.gameObject);
+        // A prefab's source with its clip from the bundle plays, and is left alone while it plays.
+        AudioSource prefabSource = Child(LoadPanel(), "Audio").GetComponent<AudioSource>();
+        Take(prefabSource.gameObject);
         GameWorld.Lua("LuaUtil.PlayAudioSourceIfCan(objs[1])");
-        Assert.True(source.isPlaying);
+        Assert.True(prefabSource.isPlaying);
+        Assert.Equal(("beep", 1f), (prefabSource.clip.name, prefabSource.clip.length));
+        float started = Time.time;
+        GameWorld.RunUntil(() => Time.time > started + 0.6f);
+        GameWorld.Lua("LuaUtil.PlayAudioSourceIfCan(objs[1])");
+        GameWorld.RunUntil(() => Time.time > started + 1.05f);
+        Assert.False(prefabSource.isPlaying);
     }
 
     [Fact]

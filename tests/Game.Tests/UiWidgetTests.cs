@@ -12,24 +12,34 @@ using Xunit;
 // Widgets of a prefab (Panel) driven from Lua by UnityWrap, TransformHelper, LuaUtil and LuaHelper.
 public class UiWidgetTests
 {
-    static readonly string Panel = N("Panel", "RectTransform", "'sizeDelta':[800,600]", N("btnOk", "Image Button"), N("tglSound", "Toggle"),
+    static readonly string Panel = N("Panel", "RectTransform MaterialContainer", "'sizeDelta':[800,600] | 'materials':[{'material':'Grey','shader':'UI/Grey'},{'material':'Glow'}]",
+        N("btnOk", "Image Button"), N("tglSound", "Toggle"),
         N("sldVolume", "Slider", "'maxValue':10,'value':2"), N("inpName", "InputField"), N("txtTitle", "Text"), N("txtTimer", "CountDownTimer"),
-        N("imgBar", "Image UnityEngine.EventSystems.EventTrigger"), N("box", "RectTransform"), N("layout", "LayoutElement CanvasGroup"),
+        N("imgBar", "Image UnityEngine.EventSystems.EventTrigger MaterialContainer", "'materials':[{'material':'Grey'},{'material':'Glow'}]"),
+        N("flag", "SpriteRenderer MaterialContainer", "'materials':[{'material':'Grey'},{'material':'Glow'}]"),
+        N("tinted", "MeshRenderer MaterialColor", "'sharedMaterial':{'material':'Tint','properties':{'_Color':[1,1,1,1]}} | 'colors':[[1,0,0,1],[0,0,1,1]],'renders':[{'ref':'tinted'}]"),
+        N("box", "RectTransform"), N("layout", "LayoutElement CanvasGroup"),
         N("effect", "UIEffectControl", "'WindowLayer2Show':1"), N("follower", "FollowTarget", "'offset':[0,10,0]"), N("invoker", "UpdateInvoker"),
-        N("mask", "DynamicMask"), N("polygon", "UnityEngine.UI.Extensions.PolygonDraw"), N("blur", "garnoNor.Fx.UIBoxBlur", "'radius':1"),
-        N("press", "LongPress"), N("pointer", "CustomPointerHandler"), N("joystick", "ETCJoystick"), N("anim", "Animator", "'parameters':[{'name':'Jump','type':'Trigger'}]"),
+        N("mask", "DynamicMask"), N("polygon", "UnityEngine.UI.Extensions.PolygonDraw"), N("blur", "RawImage garnoNor.Fx.UIBoxBlur", "'texture':{'asset':'photo.png'} | 'radius':1"),
+        N("press", "LongPress"), N("pointer", "CustomPointerHandler"), N("joystick", "ETCJoystick"), N("anim", "Animator", "'defaultState':'Idle','parameters':[{'name':'Jump','type':'Trigger'}]"),
         N("grid", "GridLayoutGroup", "'cellSize':[100,50],'spacing':[10,10],'constraint':'FixedColumnCount','constraintCount':2",
             N("a", "RectTransform"), N("b", "RectTransform"), N("c", "RectTransform")),
         N("circle", "CircularScrollList", "", N("goSelect"), N("goTouch", "UnityEngine.EventSystems.EventTrigger"),
             N("goList", "GridLayoutGroup", "", new[] { "i0", "i1", "i2" }.Select(i => N(i, "", "", N("icon"))).ToArray())));
 
-    // A prefab node: its name, its components' types, fields (JSON) of the last one, its children.
+    // A prefab node: its name, its components' types, fields (JSON) of the last ones (" | " between
+    // components), its children.
     static string N(string name, string types = "", string fields = "", params string[] children)
     {
         string[] t = types.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        string[] f = fields == "" ? new string[0] : fields.Split(" | ");
         return "{'name':'" + name + "','components':[" + string.Join(",", t.Select((type, i) => "{'type':'" + type + "'" +
-            (i == t.Length - 1 && fields != "" ? ",'fields':{" + fields + "}" : "") + "}")) + "],'children':[" + string.Join(",", children) + "]}";
+            (i >= t.Length - f.Length ? ",'fields':{" + f[i - t.Length + f.Length] + "}" : "") + "}")) + "],'children':[" + string.Join(",", children) + "]}";
     }
+
+    // The main camera, a prefab of the panel's bundle.
+    const string MainCamera = "{'name':'MainCamera','tag':'MainCamera','components':[{'type':'Transform','fields':{'localPosition':[0,0,-10]}},"
+        + "{'type':'Camera','fields':{'orthographic':true,'aspect':2}}]}";
 
     static GameObject panel;
 
@@ -46,8 +56,9 @@ public class UiWidgetTests
         {
             string bundles = GameWorld.Patches + "/AssetBundle/";
             AssetBundleBuilder.Write(bundles + "AssetBundle", new Dictionary<string, byte[]> { { "AssetBundleManifest.json", Bytes("{'bundles':{'ui_panel':[]}}") } });
-            AssetBundleBuilder.Write(bundles + "ui_panel", new Dictionary<string, byte[]> { { "Assets/UI/Panel.prefab.json", Bytes(Panel) } });
-            GameWorld.WritePatch("assetlist.txt", Bytes("ui_panel Assets/UI/Panel.prefab\n"));
+            AssetBundleBuilder.Write(bundles + "ui_panel", new Dictionary<string, byte[]> { { "Assets/UI/Panel.prefab.json", Bytes(Panel) },
+                { "Assets/UI/MainCamera.prefab.json", Bytes(MainCamera) }, { "Assets/UI/photo.png", File.ReadAllBytes(GameWorld.Data("photo.png")) } });
+            GameWorld.WritePatch("assetlist.txt", Bytes("ui_panel Assets/UI/Panel.prefab\nui_panel Assets/UI/MainCamera.prefab\n"));
             GameWorld.LoadScene("SceneLogin");
             Assert.True(GameWorld.RunUntil(() => GameWorld.Logged("GameApp.Start")));
             GameWorld.Lua("LuaHelper.LoadPrefab('Panel', function(go) panel = go end)");
@@ -131,11 +142,7 @@ public class UiWidgetTests
     public void UnityWrapSetsWidgetsAndThePlayersInputCallsLua()
     {
         Start(true);
-        Material[] materials = { new Material((Shader)null), new Material((Shader)null) };
-        panel.AddComponent<MaterialContainer>().materials = materials;
-        Get<Image>("imgBar").gameObject.AddComponent<MaterialContainer>().materials = materials;
         Animator animator = Get<Animator>("anim");
-        animator.Play(Animator.StringToHash("Idle"), 0, 0f);
         animator.SetTrigger("Jump");
         GameWorld.Lua(@"got = {} local function log(s) got[#got + 1] = s end local U = UnityWrap
             U.SetTextContent(txtTitle, 'Hello', 30) U.SetCanvasOrder(imgBar, 5, true) U.SetImageFillAmount(imgBar, 0.25) U.SetImageFillOrigin(imgBar, 2)
@@ -143,7 +150,7 @@ public class UiWidgetTests
             U.SetInputFieldText(inpName, 'Ann') U.SetButtonClickHandle(btnOk, function() log('click') end)
             U.SetToggleValuechanged(tglSound, function(on) log('toggle ' .. tostring(on)) end) U.SetSliderOnValueChanged(sldVolume, function(v) log('slider ' .. v) end)
             U.SetInputFieldOnValChgCB(inpName, function(t) log('change ' .. t) end) U.SetInputFieldOnEditCB(inpName, function(t) log('end ' .. t) end)
-            U.ChangeMaterials(panel, 0) U.ChangeMaterial(imgBar, 1) U.ChangeMaterial(imgBar, 2) U.ResetAllTrigger(anim) U.SetGameObjectLayer(grid, 'Water')
+            U.ChangeMaterials(panel, 0) U.ChangeMaterial(imgBar, 1) U.ChangeMaterial(imgBar, 2) U.ChangeSpriteMaterial(flag, 1) U.ChangeMaterialColor(tinted, 1) U.ResetAllTrigger(anim) U.SetGameObjectLayer(grid, 'Water')
             U.ForceRebuildLayoutImmediate(grid.transform) U.ForceRebuildLayoutImmediate(nil) U.FadeColor(btnOk, { r = 1, g = 0, b = 0 }, { r = 0, g = 0, b = 1 }, 1) U.FadeAlpha(imgBar, 1, 0, 2)");
         Input("click Panel/btnOk", "set Panel/tglSound true", "set Panel/sldVolume 7", "type Panel/inpName Bo");
 
@@ -152,11 +159,13 @@ public class UiWidgetTests
             "U.GetSliderMaxValue(sldVolume), U.GetSliderValue(sldVolume), U.GetInputFieldText(inpName), U.IsAnimatorInStateInfo(anim, 'Idle'), U.IsAnimatorInStateInfo(anim, 'Run')"));
         StringWriter screen = new StringWriter();
         Player.PlayerInput.Execute("dump", screen);
-        Assert.All(new[] { "txtTitle: Hello", "tglSound [on]", "sldVolume = 7", "inpName [Bo]" }, line => Assert.Contains(line, screen.ToString()));
+        Assert.All(new[] { "txtTitle: Hello", "tglSound [on]", "sldVolume = 7", "inpName [Bo]", "btnOk (material Grey)", "imgBar (material Glow)", "flag (material Glow)" },
+            line => Assert.Contains(line, screen.ToString()));
         Image bar = Get<Image>("imgBar");
         Assert.Equal((0.25f, 2, new Color(1, 0, 0, 0.5f), 30), (bar.fillAmount, bar.fillOrigin, bar.color, Get<Text>("txtTitle").fontSize));
         Assert.Equal((true, 5, true), (Get<Canvas>("imgBar").overrideSorting, Get<Canvas>("imgBar").sortingOrder, Get<GraphicRaycaster>("imgBar") != null));
-        Assert.Equal((materials[0], materials[1], false), (Get<Image>("btnOk").material, bar.material, animator.GetBool("Jump")));
+        Assert.Equal((panel.GetComponent<MaterialContainer>().materials[1], new Color(0, 0, 1), false),
+            (bar.material, Get<MeshRenderer>("tinted").sharedMaterial.GetColor("_Color"), animator.GetBool("Jump")));
         Assert.Equal((4, 4, 0), (Get<Transform>("grid/c").gameObject.layer, Get<Transform>("grid").gameObject.layer, panel.layer));
         Assert.Equal(new[] { new Vector2(50, -25), new Vector2(160, -25), new Vector2(50, -85) },
             new[] { "a", "b", "c" }.Select(n => Get<RectTransform>("grid/" + n).anchoredPosition));
@@ -207,13 +216,10 @@ public class UiWidgetTests
         GameObject hero = new GameObject("hero");
         GameObject arm = new GameObject("arm");
         arm.transform.SetParent(hero.transform);
-        Camera camera = new GameObject("camera").AddComponent<Camera>();
-        camera.transform.position = new Vector3(0, 0, -10);
-        camera.orthographic = true;
-        camera.aspect = 2f;
-        Camera.main = camera;
-        Give("hero", hero, "arm", arm, "camGo", camera.gameObject);
-        object[] r = GameWorld.Lua(@"local T, cam, canvas = TransformHelper, camGo:GetComponent('Camera'), panel.transform
+        GameWorld.Lua("LuaHelper.LoadPrefab('MainCamera', function(go) end)");
+        Assert.True(GameWorld.RunUntil(() => Camera.main != null));
+        Give("hero", hero, "arm", arm);
+        object[] r = GameWorld.Lua(@"local T, cam, canvas = TransformHelper, UnityEngine.Camera.main, panel.transform
             T.SetRectTransfromSize(box, 120.7, 80) T.SetRectTransformWidth(box, 150) T.SetRectTransformHeight(layout, 60) T.SetRectTransfromPos(box, 10.9, -5)
             T.SetAnchoredPosition(layout, 12.5, 7) T.SetAnchoredPosition3D(mask, 1, 2, 3) T.SetGameObjectPos(hero, 1, 2, 3) T.SetGameObjectLocalPos(arm, 0, 1, 0)
             local x, y, z = T.GetGameObjectPos(arm, 0, 0, 0) local lx, ly, lz = T.GetGameObjectLocalPos(arm, 0, 0, 0)
@@ -235,9 +241,6 @@ public class UiWidgetTests
     public void LuaHelperDrivesComponentsAndPressesCallBack()
     {
         Start(true);
-        Texture2D texture = new Texture2D(3, 1, TextureFormat.ARGB32, false);
-        texture.SetPixels(new[] { Color.white, Color.black, Color.black });
-        Get<RawImage>("blur").texture = texture;
         GameObject hero = new GameObject("hero");
         Give("hero", hero, "cam", new GameObject("camera"));
         RunSeconds(0.1f);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Text.RegularExpressions;
 using garnoNor.Environment;
 using UiEffect;
@@ -40,6 +41,22 @@ public class WorldEffectsTests
     static GameObject Prefab(Func<GameObject> build, Transform parent = null)
     {
         return UObject.Instantiate(PlayerLoop.CreateAsset(build), parent);
+    }
+
+    // A copy of the prefab (JSON) of a bundle that also holds these entries, as the game loads one.
+    static GameObject FromBundle(string json, params (string entry, byte[] data)[] entries)
+    {
+        Dictionary<string, byte[]> all = new Dictionary<string, byte[]> { { "Assets/Test.prefab.json", System.Text.Encoding.UTF8.GetBytes(json.Replace('\'', '"')) } };
+        foreach (var (entry, data) in entries)
+        {
+            all[entry] = data;
+        }
+        string path = GameWorld.Persistent + "/bundle" + Guid.NewGuid().ToString("N");
+        AssetBundleBuilder.Write(path, all);
+        AssetBundle bundle = AssetBundle.LoadFromFileAsync(path).assetBundle;
+        GameObject go = (GameObject)UObject.Instantiate(bundle.LoadAssetAsync("Test").asset);
+        bundle.Unload(false);
+        return go;
     }
 
     static GameObject Child(string name, GameObject parent, params Type[] components)
@@ -141,12 +158,11 @@ public class WorldEffectsTests
     public void GrassAndWaterFromLuaSetTheirOwnMaterialAndMesh()
     {
         Start(lua: true);
-        Material asset = new Material(Shader.Find("Custom/Grass"));
         Mesh shared = new Mesh { vertices = new Vector3[3] };
-        Texture2D grass = new Texture2D(2, 2, TextureFormat.ARGB32, false);
-        GameObject ground = new GameObject("ground", typeof(MeshFilter), typeof(MeshRenderer), typeof(GrassTexture));
-        ground.GetComponent<GrassTexture>().grassArray = new[] { null, grass };
-        ground.GetComponent<MeshRenderer>().sharedMaterial = asset;
+        GameObject ground = FromBundle("{'name':'ground','components':[{'type':'MeshFilter'},{'type':'MeshRenderer','fields':{'sharedMaterial':{'material':'Grass','shader':'Custom/Grass'}}},"
+            + "{'type':'GrassTexture','fields':{'grassArray':[null,{'asset':'grass.png'}]}}]}", ("Assets/Tex/grass.png", File.ReadAllBytes(GameWorld.Data("photo.png"))));
+        Material asset = ground.GetComponent<MeshRenderer>().sharedMaterial;
+        Texture2D grass = ground.GetComponent<GrassTexture>().grassArray[1];
         ground.GetComponent<MeshFilter>().sharedMesh = shared;
         GameObject river = new GameObject("river", typeof(MeshFilter));
         river.GetComponent<MeshFilter>().sharedMesh = shared;
@@ -155,6 +171,7 @@ public class WorldEffectsTests
         GameWorld.Lua("CityOutHelper.SetGrassAndMask2Shader(ground, 1, 0.25, 0.5, 4, 8) CityOutHelper.SetWaterMaskIndex(river, 6)");
 
         Material own = ground.GetComponent<MeshRenderer>().sharedMaterial;
+        Assert.Equal((3, 1), (grass.width, grass.height));
         Assert.Same(grass, own.GetTexture("_MainTex"));
         Assert.Equal(new Vector2(4f, 8f), own.GetTextureScale("_MainTex"));
         Assert.Null(asset.GetTexture("_MainTex"));
@@ -239,8 +256,8 @@ public class WorldEffectsTests
     public void BillboardFacesTheCameraEveryFrameOrOnce()
     {
         Start();
-        Camera.main = new GameObject("Main Camera", typeof(Camera)).GetComponent<Camera>();
-        Transform cam = Camera.main.transform;
+        Transform cam = FromBundle("{'name':'Main Camera','tag':'MainCamera','components':[{'type':'Camera'},{'type':'garnoNor.Environment.FogAreaDepth'},"
+            + "{'type':'CameraColorEffect','fields':{'_material':{'material':'ColorFx'}}}]}").transform;
         cam.position = new Vector3(0f, 10f, -10f);
         BillBoard flag = new GameObject("flag").AddComponent<BillBoard>();
         flag.transform.position = new Vector3(5f, 0f, 0f);
@@ -256,7 +273,8 @@ public class WorldEffectsTests
         PlayerLoop.RunFrame();
         Near((cam.position - flag.transform.position).normalized, flag.transform.rotation * Vector3.forward);
         Assert.Equal(signRotation, sign.transform.rotation);
-        Camera.main = null;
+        Assert.Equal(DepthTextureMode.Depth, cam.GetComponent<Camera>().depthTextureMode);
+        Assert.Contains("image effect: ColorFx", Player.PlayerInput.Dump());
     }
 
     // Canvas scale and black band (CanvasControl), root size (RectTransformControl), camera rect (CameraControl).
@@ -322,26 +340,14 @@ public class WorldEffectsTests
         RenderSettings.fogDensity = 0.5f;
         try
         {
-            Camera.main = new GameObject("cam", typeof(Camera)).GetComponent<Camera>();
-            Camera.main.transform.position = new Vector3(0f, 5f, 0f);
-            GameObject end = new GameObject("end");
-            end.transform.position = new Vector3(0f, 5f, 30f);
-            Material fogMaterial = new Material(Shader.Find("Fog"));
-            GameObject area = new GameObject("fog", typeof(MeshRenderer));
-            area.GetComponent<MeshRenderer>().sharedMaterial = fogMaterial;
-            FogArea fog = area.AddComponent<FogArea>();
-            fog.height = 10f;
-            fog.startDistance = 5f;
-            fog.endPoint = end.transform;
-            FogSetting setting = new GameObject("setting").AddComponent<FogSetting>();
-            setting.height = 10f;
-            setting.startDistance = 5f;
-            Material waterMaterial = new Material(Shader.Find("Water"));
-            waterMaterial.SetVector("WaveSpeed", new Vector4(1f, 2f, 0f, 0f));
-            waterMaterial.SetFloat("_WaveScale", 1f);
-            GameObject water = new GameObject("water");
-            Child("far", Child("sea", water), typeof(MeshRenderer)).GetComponent<MeshRenderer>().sharedMaterial = waterMaterial;
-            water.AddComponent<WaterFarAway>();
+            GameObject world = FromBundle("{'name':'world','children':[{'name':'cam','tag':'MainCamera','components':[{'type':'Transform','fields':{'localPosition':[0,5,0]}},{'type':'Camera'}]},"
+                + "{'name':'end','components':[{'type':'Transform','fields':{'localPosition':[0,5,30]}}]},"
+                + "{'name':'fog','components':[{'type':'MeshRenderer','fields':{'sharedMaterial':{'material':'Fog'}}},{'type':'garnoNor.Environment.FogArea','fields':{'height':10,'startDistance':5,'endPoint':{'ref':'end'}}},"
+                + "{'type':'garnoNor.Environment.FogSetting','fields':{'height':10,'startDistance':5}}]},"
+                + "{'name':'water','components':[{'type':'garnoNor.Environment.WaterFarAway'}],'children':[{'name':'sea','children':[{'name':'far','components':[{'type':'MeshRenderer','fields':"
+                + "{'sharedMaterial':{'material':'Water','properties':{'WaveSpeed':[1,2,0,0],'_WaveScale':1}}}}]}]}]}]}");
+            Material fogMaterial = world.transform.Find("fog").GetComponent<MeshRenderer>().sharedMaterial;
+            Material waterMaterial = world.transform.Find("water/sea/far").GetComponent<MeshRenderer>().sharedMaterial;
             RunTo(2f);
 
             Vector4 height = new Vector4(10f, -5f, 1f, 1f);
@@ -359,7 +365,6 @@ public class WorldEffectsTests
             RenderSettings.fogStartDistance = 0f;
             RenderSettings.fogEndDistance = 300f;
             RenderSettings.fogDensity = 0.01f;
-            Camera.main = null;
         }
     }
 

@@ -13,6 +13,20 @@ namespace UnityEngine
 
         static readonly Dictionary<(Type, string, Type), MethodInfo> s_Methods = new Dictionary<(Type, string, Type), MethodInfo>();
 
+        // The method taking two arguments of these types, such as OnRenderImage(source, destination).
+        internal static MethodInfo Find(Type type, string name, Type first, Type second)
+        {
+            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                MethodInfo method = t.GetMethod(name, Declared, null, new[] { first, second }, null);
+                if (method != null)
+                {
+                    return method;
+                }
+            }
+            return null;
+        }
+
         // The method taking no argument, or (with argumentType) one argument of that type or none.
         internal static MethodInfo Find(Type type, string name, Type argumentType = null)
         {
@@ -58,9 +72,22 @@ namespace UnityEngine
             return method == null ? null : Call(target, method, argument);
         }
 
+        internal static void Send(MonoBehaviour target, string name, RenderTexture first, RenderTexture second)
+        {
+            MethodInfo method = Find(target.GetType(), name, typeof(RenderTexture), typeof(RenderTexture));
+            if (method != null)
+            {
+                CallWith(target, method, new object[] { first, second });
+            }
+        }
+
         internal static object Call(MonoBehaviour target, MethodInfo method, object argument)
         {
-            object[] arguments = method.GetParameters().Length == 0 ? null : new object[] { argument };
+            return CallWith(target, method, method.GetParameters().Length == 0 ? null : new object[] { argument });
+        }
+
+        static object CallWith(MonoBehaviour target, MethodInfo method, object[] arguments)
+        {
             try
             {
                 return method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, arguments, null);

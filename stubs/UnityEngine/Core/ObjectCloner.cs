@@ -60,6 +60,7 @@ namespace UnityEngine
             GameObject go = new GameObject(source.m_Name, source.m_Transform is RectTransform);
             go.m_ActiveSelf = source.m_ActiveSelf;
             go.layer = source.layer;
+            go.tag = source.tag;
             Transform transform = go.m_Transform;
             if (parent != null)
             {
