@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -47,6 +48,12 @@ static class GameWorld
         CachedSpriteMgr.Clear();
         CachedSoundMgr.SetAppCache(new string[0]);
         CachedSoundMgr.Clear();
+        // A test may end mid-load, its coroutines stopped: the loaders start idle, as in a new process.
+        const BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Static;
+        typeof(AssetBundleLoader).GetField("isLoading", hidden).SetValue(null, false);
+        typeof(SingleSpriteLoader).GetField("isLoading", hidden).SetValue(null, false);
+        ((System.Collections.IDictionary)typeof(LoadBundleReqMgr).GetField("loadingBundles", hidden).GetValue(null)).Clear();
+        ((LinkedList<string>)typeof(LoadBundleReqMgr).GetField("loadingQueue", hidden).GetValue(null)).Clear();
         Persistent = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Persistent);
         StandInSettings.persistentDataPath = Persistent;
