@@ -13,18 +13,21 @@ namespace UnityEngine
 
         static readonly Dictionary<(Type, string, Type), MethodInfo> s_Methods = new Dictionary<(Type, string, Type), MethodInfo>();
 
+        static readonly Dictionary<(Type, string, Type, Type), MethodInfo> s_Pairs = new Dictionary<(Type, string, Type, Type), MethodInfo>();
+
         // The method taking two arguments of these types, such as OnRenderImage(source, destination).
         internal static MethodInfo Find(Type type, string name, Type first, Type second)
         {
-            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            (Type, string, Type, Type) key = (type, name, first, second);
+            if (!s_Pairs.TryGetValue(key, out MethodInfo found))
             {
-                MethodInfo method = t.GetMethod(name, Declared, null, new[] { first, second }, null);
-                if (method != null)
+                for (Type t = type; found == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 {
-                    return method;
+                    found = t.GetMethod(name, Declared, null, new[] { first, second }, null);
                 }
+                s_Pairs[key] = found;
             }
-            return null;
+            return found;
         }
 
         // The method taking no argument, or (with argumentType) one argument of that type or none.
