@@ -27,7 +27,7 @@ public class Asset2BundleMappingMgr
         }
         // Each line is "bundleName assetPath" separated by a single space; a line without a space
         // makes splits[1] throw.
-        string str = System.Text.Encoding.ASCII.GetString(data);
+        string str = System.Text.Encoding.UTF8.GetString(data);
         string[] lines = str.Split(new char[] { '\n' });
 
         // ignore last line.

@@ -89,9 +89,12 @@ public class AssetBundleLoader
                 else
                 {
                     yield return (AsyncLoader.Instance().StartCoroutine(LoadBundleDirectly(depName)));
-                    // Throws if the dependency failed to load, since Find then returns null, and
-                    // isLoading is never cleared.
-                    CachedBundleMgr.Find(depName).AddRefBundle(bundleName);
+                    // A dependency that failed to load is not cached, so there is nothing to hold.
+                    dep = CachedBundleMgr.Find(depName);
+                    if (dep != null)
+                    {
+                        dep.AddRefBundle(bundleName);
+                    }
                 }
             }
             yield return (AsyncLoader.Instance().StartCoroutine(LoadBundleDirectly(bundleName)));

@@ -89,7 +89,7 @@ public class AtlasSpriteLoader
             Debug.LogError("Failed to get atlaslist.txt");
             return;
         }
-        string[] lines = System.Text.Encoding.ASCII.GetString(data).Split('\n');
+        string[] lines = System.Text.Encoding.UTF8.GetString(data).Split('\n');
 
         for (int i = 0; i < lines.Length - 1; i++)
         {

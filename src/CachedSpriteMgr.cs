@@ -154,8 +154,10 @@ public class CachedSpriteMgr
 
     public static void Clear()
     {
-        // Only the strong sprites are dropped here, while the atlas objects and weak entries stay.
+        // The strong sprites and their atlases are dropped, so a later request registers the atlas
+        // again; the weak entries stay.
         cachedSprites.Clear();
+        cachedAtlas.Clear();
     }
 
     public static void SetAppCache(string[] bundleNames)

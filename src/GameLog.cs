@@ -30,7 +30,7 @@ public class GameLog
     }
 
     /// <summary>
-    /// Uses the first file under 4 MB; when both are full, the newer one by creation time is
+    /// Uses the first file under 4 MB; when both are full, the one written to less recently is
     /// truncated and reused.
     /// </summary>
     private string GetLogPath(ref bool truncate)
@@ -61,7 +61,7 @@ public class GameLog
         }
 
         truncate = true;
-        return wwlog1Info.CreationTime > wwlog2Info.CreationTime ? wwlog1 : wwlog2;
+        return wwlog1Info.LastWriteTime < wwlog2Info.LastWriteTime ? wwlog1 : wwlog2;
     }
 
     public void Log(string s)

@@ -67,9 +67,8 @@ public class GameTime
     {
         DateTime today = origin.AddSeconds(CurrentSecondsSinceEpoch());
 
-        // The week is taken to start on Monday; Sunday counts as 0 here, so on a Sunday this lands
-        // on the next Monday.
-        DateTime week = today.AddDays(1 - Convert.ToInt32(today.DayOfWeek.ToString("d")));
+        // The week is taken to start on Monday; Sunday (0) is its last day.
+        DateTime week = today.AddDays(-((Convert.ToInt32(today.DayOfWeek.ToString("d")) + 6) % 7));
         DateTime weekSunDay = week.AddDays(6);
         // The end is hour:59:59 on that week's Sunday; for example, hour 23 gives Sunday 23:59:59.
         DateTime endWeek = new DateTime(weekSunDay.Year, weekSunDay.Month, weekSunDay.Day, hour, 59, 59);

@@ -48,7 +48,7 @@ public class ResourceMgr
             }
         }
 
-        Debug.LogError("Failed to open " + patchpath);
+        Debug.LogError("Failed to open " + filepath);
         return null;
     }
 

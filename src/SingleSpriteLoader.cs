@@ -57,7 +57,7 @@ public class SingleSpriteLoader
             Debug.LogError("Failed to get assetlist.txt");
             return;
         }
-        string[] lines = System.Text.Encoding.ASCII.GetString(data).Split('\n');
+        string[] lines = System.Text.Encoding.UTF8.GetString(data).Split('\n');
 
         // The last split element is skipped, which assumes the file ends with a newline; each line
         // reads "name path".
@@ -74,6 +74,8 @@ public class SingleSpriteLoader
     {
         WWW www = new WWW(pngPath);
         yield return www;
+        // A failed download hands the waiting callers no sprite and caches nothing.
+        bool failed = !string.IsNullOrEmpty(www.error);
 
         Texture2D tex = new Texture2D(1, 1, TextureFormat.ARGB32, false);
         www.LoadImageIntoTexture(tex);
@@ -81,14 +83,17 @@ public class SingleSpriteLoader
         tex.wrapMode = TextureWrapMode.Clamp;
         tex.filterMode = FilterMode.Bilinear;
         // Pivot is centred and pixels-per-unit is 100, so a 200x100 png spans 2x1 world units.
-        Sprite sprite = Sprite.Create(tex, new Rect(0.0f, 0.0f, tex.width, tex.height), new Vector2(0.5f, 0.5f), 100);
+        Sprite sprite = !failed ? Sprite.Create(tex, new Rect(0.0f, 0.0f, tex.width, tex.height), new Vector2(0.5f, 0.5f), 100) : null;
 
         // The request key is taken from the path's file name, so list names must match file names
         // for requests to be found.
         string pngName = System.IO.Path.GetFileName(pngPath);
         // Only a weak reference is kept, so the sprite can be collected once no component holds
         // it.
-        CachedSpriteMgr.Add(pngName, sprite);
+        if (sprite != null)
+        {
+            CachedSpriteMgr.Add(pngName, sprite);
+        }
         LinkedList<OnSpriteLoaded> reqList = LoadSpriteReqMgr.Find(pngName);
         if (reqList == null)
         {

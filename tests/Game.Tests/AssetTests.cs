@@ -28,11 +28,13 @@ public class AssetTests
         GameWorld.Reset();
         string bundles = GameWorld.Patches + "/AssetBundle/";
         AssetBundleBuilder.Write(bundles + "AssetBundle", new Dictionary<string, byte[]> {
-            { "AssetBundleManifest.json", Bytes(@"{ ""bundles"": { ""ui_window"": [""common""], ""common"": [] } }") } });
-        AssetBundleBuilder.Write(bundles + "ui_window", new Dictionary<string, byte[]> { { "Assets/UI/Window.prefab.json", Bytes(Window) } });
+            { "AssetBundleManifest.json", Bytes(@"{ ""bundles"": { ""ui_window"": [""common""], ""common"": [], ""ui_broken"": [""missing""] } }") } });
+        AssetBundleBuilder.Write(bundles + "ui_window", new Dictionary<string, byte[]> { { "Assets/UI/Window.prefab.json", Bytes(Window) },
+            { "Assets/UI/Fenêtre.prefab.json", Bytes(@"{ ""name"": ""Fenêtre"" }") } });
+        AssetBundleBuilder.Write(bundles + "ui_broken", new Dictionary<string, byte[]> { { "Assets/UI/Broken.prefab.json", Bytes(@"{ ""name"": ""Broken"" }") } });
         AssetBundleBuilder.Write(bundles + "common", new Dictionary<string, byte[]> { { "Assets/Common/Notes.txt", Bytes("notes") },
             { "Assets/Common/icon.png", File.ReadAllBytes(GameWorld.Data("photo.png")) } });
-        GameWorld.WritePatch("assetlist.txt", Bytes("ui_window Assets/UI/Window.prefab\ncommon Assets/Common/Notes.txt\n"));
+        GameWorld.WritePatch("assetlist.txt", Bytes("ui_window Assets/UI/Window.prefab\ncommon Assets/Common/Notes.txt\nui_broken Assets/UI/Broken.prefab\nui_window Assets/UI/Fenêtre.prefab\n"));
         GameWorld.LoadScene("SceneLogin");
         Assert.True(GameWorld.RunUntil(() => GameWorld.Logged("GameApp.Start")));
         GameWorld.Lua("GameScene = { events = {} } function GameScene.OnEvent(scene, name) GameScene.events[#GameScene.events + 1] = scene .. ':' .. name end");
@@ -85,6 +87,19 @@ public class AssetTests
         Assert.True(GameWorld.RunUntil(() => !Loaded("ui_window"), 10));
         Assert.True((DateTime.Now - loaded).TotalSeconds > 1.5);
         Assert.False(Loaded("common"));
+    }
+
+    // A bundle whose dependency is missing still loads, and later loads go on; asset names need not be ASCII.
+    [Fact]
+    public void AMissingDependencyStopsNoLoadAndNamesMayBeNonAscii()
+    {
+        Boot();
+        GameWorld.Lua("broken = nil LuaHelper.LoadPrefab('Broken', function(go) broken = go end)");
+        Assert.True(GameWorld.RunUntil(() => GameWorld.Lua("return broken")[0] != null, 5));
+        Assert.Equal("Window", LoadWindow().name);
+        GameWorld.Lua("accented = nil LuaHelper.LoadPrefab('Fenêtre', function(go) accented = go end)");
+        Assert.True(GameWorld.RunUntil(() => GameWorld.Lua("return accented")[0] != null, 5));
+        Assert.Equal("Fenêtre", ((GameObject)GameWorld.Lua("return accented")[0]).name);
     }
 
     [Fact]

@@ -182,10 +182,10 @@ public class MapTimeMathTests : IDisposable
         Assert.Equal(new[] { 0, half, terrainEffect, half, surfaceLevel, 0, stored }, new[] { p, t, l, sp, sl, mp, ml });
     }
 
-    // The week runs Monday to Sunday; on a Sunday the end is next week's Sunday.
+    // The week runs Monday to Sunday; on a Sunday the end is that same day.
     [Theory]
     [InlineData("2027-01-06 10:00:00", 23, "2027-01-10 23:59:59")]
-    [InlineData("2027-01-10 10:00:00", 20, "2027-01-17 20:59:59")]
+    [InlineData("2027-01-10 10:00:00", 20, "2027-01-10 20:59:59")]
     public void WeekEndIsThatWeeksSundayAtHour59m59s(string now, int hour, string end)
     {
         DateTime serverNow = DateTime.Parse(now);

@@ -171,7 +171,7 @@ public class SpriteSoundTests
     [Fact]
     public void PatchedPngsComeBeforeStreamingAssetsAndOneLoadServesEveryRequest()
     {
-        Boot("c.png /ui/c.png\nd.png /ui/d.png\n");
+        Boot("c.png /ui/c.png\nd.png /ui/d.png\ne.png /ui/e.png\n");
         WriteStreaming("ui/c.png", Png(48, 48));
         WriteStreaming("ui/d.png", Png(30, 40));
         GameObject panel = LoadPanel();
@@ -186,6 +186,11 @@ public class SpriteSoundTests
         Assert.Same(SpriteOf(Child(panel, "C")), Child(panel, "Hero").GetComponent<SpriteRenderer>().sprite);
         Assert.Equal(new Vector2(30, 40), SpriteOf(Child(panel, "C")).rect.size);
         Assert.Equal(new Vector3(0.6f, 0.4f, 3f), Child(panel, "Hero").GetComponent<BoxCollider>().size);
+        // A listed png whose file is missing gives its callers no sprite, and none is cached.
+        LuaHelper.SetImageComponent(Child(panel, "A"), "e.png");
+        Assert.True(GameWorld.RunUntil(() => GameWorld.Logged("Sprite is null for png e.png"), 5));
+        Assert.Equal(new Vector2(24, 12), SpriteOf(Child(panel, "A")).rect.size);
+        Assert.Null(CachedSpriteMgr.Find("e.png"));
     }
 
     // Single pngs and unlisted atlases are held weakly: once nothing shows them they can go.
@@ -244,6 +249,8 @@ public class SpriteSoundTests
         Assert.Same(SpriteOf(Child(panel, "A")), CachedSpriteMgr.Find("a.png"));
         GameWorld.Lua("UnityWrap.ClearCachedSprites()");
         Assert.Null(CachedSpriteMgr.Find("a.png"));
+        LuaHelper.SetImageComponent(Child(panel, "B"), "b.png");
+        Assert.True(GameWorld.RunUntil(() => SpriteOf(Child(panel, "B")) != null, 5));
     }
 
     [Fact]
