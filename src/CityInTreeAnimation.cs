@@ -25,10 +25,9 @@ public class CityInTreeAnimation : MonoBehaviour
 
     void Start()
     {
-        // The step is computed per frame from targetFrameRate, not from deltaTime. Example:
-        // swinging from 0 to 30 over 2 s at 30 fps gives 0.5 degrees per frame. A targetFrameRate
-        // of -1 makes the step negative.
-        deltaRotation = new Vector3(0.0f, (toY - fromY) / duration / Application.targetFrameRate, 0.0f);
+        // The step is per second and each frame turns it by deltaTime. Example: swinging from 0 to
+        // 30 over 2 s turns 15 degrees a second.
+        deltaRotation = new Vector3(0.0f, (toY - fromY) / duration, 0.0f);
         // ChildRotate
         int childCount = this.gameObject.transform.childCount;
         this.children = new ChildRotate[childCount];
@@ -60,7 +59,7 @@ public class CityInTreeAnimation : MonoBehaviour
             Transform tr = this.children[index].transform;
             if (this.children[index].forward)
             {
-                tr.localEulerAngles += deltaRotation;
+                tr.localEulerAngles += deltaRotation * Time.deltaTime;
                 // Direction flips once the angle passes an end of the range. Euler Y is read back
                 // in 0 to 360, so a range that includes negative angles does not bounce as
                 // expected.
@@ -71,7 +70,7 @@ public class CityInTreeAnimation : MonoBehaviour
             }
             else
             {
-                tr.localEulerAngles -= deltaRotation;
+                tr.localEulerAngles -= deltaRotation * Time.deltaTime;
                 if (tr.localEulerAngles.y < fromY)
                 {
                     this.children[index].forward = true;

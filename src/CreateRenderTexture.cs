@@ -14,8 +14,10 @@ public class CreateRenderTexture : MonoBehaviour {
 		if(camera == null)
 	 		camera = GetComponent<Camera>();
 
-		// Depth argument 1 is passed as given; each call makes a new texture and does not release
-		// the previous one.
+		// Depth argument 1 is passed as given; each call makes a new texture and releases the
+		// previous one.
+		if(renderTexture != null)
+			renderTexture.Release();
 		renderTexture = new RenderTexture(width, height, 1);
 		camera.targetTexture = renderTexture;
 		rawImage.texture = renderTexture;

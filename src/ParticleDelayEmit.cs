@@ -33,9 +33,9 @@ public class ParticleDelayEmit : MonoBehaviour
 
     void OnDisable()
     {
-        // StopCoroutine with a new enumerator does not stop the running one, so a pending Play can
-        // still fire.
-        StopCoroutine(ParticlePlay());
-        ps.Stop();
+        // The pending Play is stopped; OnEnable starts it again.
+        StopAllCoroutines();
+        if (ps != null)
+            ps.Stop();
     }
 }

@@ -70,7 +70,7 @@ public class PathModify : MonoBehaviour
     void InitMeshUV()
     {
         MeshFilter meshf = this.gameObject.GetComponent<MeshFilter>();
-        mesh = meshf.mesh;
+        mesh = meshf != null ? meshf.mesh : null;
         if (mesh == null)
         {
             Debug.LogError("CANNOT FIND MESH FILTER");
@@ -116,6 +116,8 @@ public class PathModify : MonoBehaviour
 
     void ChangeSeq()
     {
+        if (points.Length <= 0)
+            return;
         int nextIndex = (currentPointIdx + 1) % points.Length;
         if (Vector3.Distance(points[nextIndex].pos, points[currentPointIdx].pos) <= 0.01)
         {

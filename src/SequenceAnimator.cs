@@ -21,6 +21,7 @@ public class SequenceAnimator : MonoBehaviour
         ani.sprites = new List<Sprite>();
         ani.sprites.AddRange(sprite);
         animations.Add(ani);
+        dictName2Index[name] = animations.Count - 1;
     }
 
     private SpriteRenderer render;
@@ -144,6 +145,7 @@ public class SequenceAnimator : MonoBehaviour
         // the next frame, which keeps the average rate steady.
         if (timeCount >= chgSpriteInterval)
         {
+            timeCount -= chgSpriteInterval;
             render.sprite = _curSprites[_curSASpIndex];
             if (loop)
             {
@@ -168,8 +170,6 @@ public class SequenceAnimator : MonoBehaviour
                     }
                 }
             }
-
-            timeCount -= chgSpriteInterval;
         }
     }
 }

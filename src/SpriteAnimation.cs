@@ -87,6 +87,11 @@ public class SpriteAnimation : MonoBehaviour
 
     private void Update()
     {
+        // Nothing plays until Play has given the pattern.
+        if (imageNamePattern == null)
+        {
+            return;
+        }
         float time = Time.time;
         if (time < nextUpdateTime)
         {

@@ -35,9 +35,9 @@ namespace garnoNor
             Camera cubeMapCamera = cameraGo.AddComponent<Camera>();
             cubeMapCamera.fieldOfView = 90f;
             cubeMapCamera.nearClipPlane = 0.01f;
-            // The far plane reaches the cube's faces: areaSize 20 gives 10, the distance from the
-            // centre to each face.
-            cubeMapCamera.farClipPlane = areaSize * 0.5f;
+            // The far plane lies beyond the cube's faces: areaSize 20 gives 20, twice the distance
+            // from the centre to each face.
+            cubeMapCamera.farClipPlane = areaSize;
             // Parenting the camera to the cube lets the single DestroyImmediate below remove both.
             cameraGo.transform.parent = go.transform;
             cameraGo.transform.localPosition = Vector3.zero;

@@ -17,6 +17,11 @@ namespace UnityEngine
             }
         }
 
+        // Copies source into dest as it is in Unity.
+        public static void Blit(Texture source, RenderTexture dest)
+        {
+        }
+
         // Stand-in only: the materials blitted to the screen in the last frame, in order.
         public static Material[] screenBlits
         {

@@ -60,6 +60,7 @@ public class SpriteSoundTests
             { "Assets/Atlas/Walker.prefab.json", Bytes(walker) } });
         string panel = @"{ ""name"": ""Panel"", ""components"": [ { ""type"": ""RectTransform"" } ], ""children"": [ "
             + Node("A", UiImage) + ", " + Node("B", UiImage) + ", " + Node("C", UiImage) + ", "
+            + Node("Anim", UiImage + @", { ""type"": ""SpriteAnimation"" }") + ", "
             + Node("Logo", UiImage + @", { ""type"": ""DynamicImage"", ""fields"": { ""ImageName"": ""b"" } }") + ", "
             + Node("Hero", @"{ ""type"": ""SpriteRenderer"" }, { ""type"": ""BoxCollider"" }") + ", "
             + Node("Audio", @"{ ""type"": ""AudioSource"", ""fields"": { ""clip"": { ""asset"": ""beep.wav"" } } }") + " ] }";
@@ -287,6 +288,9 @@ public class SpriteSoundTests
         GameWorld.WritePatch("ui/f1.png", Png(10, 10));
         GameWorld.WritePatch("ui/f2.png", Png(30, 30));
         GameObject panel = LoadPanel();
+        // An animation the prefab holds waits for Play.
+        GameWorld.RunUntil(() => false, 0.2);
+        lock (GameWorld.Logs) { Assert.DoesNotContain(GameWorld.Logs, log => log.Contains("SpriteAnimation")); }
         Take(Child(panel, "A"));
         GameWorld.Lua("LuaHelper.PlaySpriteAnimation(objs[1], 'f{0}.png', 2, 1, 2, false, 0, 1.5, 0.1)");
         Assert.True(GameWorld.RunUntil(() => SpriteOf(Child(panel, "A")) != null));

@@ -408,6 +408,27 @@ public class WorldEffectsTests
         Assert.NotSame(again, UiEffectListPool<Rect>.Get());
     }
 
+    // The sway turns (toY - fromY) / duration degrees a second whatever the target frame rate, here Unity's default -1.
+    [Fact]
+    public void CityTreesSwayAtTheirRangeOverDurationPerSecond()
+    {
+        Start();
+        Application.targetFrameRate = -1;
+        try
+        {
+            Transform leaf = FromBundle("{'name':'tree','components':[{'type':'CityInTreeAnimation','fields':{'fromY':0,'toY':30,'duration':2,'delay':0}}],"
+                + "'children':[{'name':'leaf'}]}").transform.Find("leaf");
+            RunTo(0.1f);
+            float from = leaf.localEulerAngles.y;
+            RunTo(0.6f);
+            Assert.Equal(from + 7.5f, leaf.localEulerAngles.y, 1);
+        }
+        finally
+        {
+            Application.targetFrameRate = 30;
+        }
+    }
+
     [Fact]
     public void PathModifyWalksItsPointsAndTurnsItsSheet()
     {
