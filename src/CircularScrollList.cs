@@ -207,9 +207,9 @@ public class CircularScrollList : MonoBehaviour
         // Only a real change of the selected item fires the callback.
         if (nearestRootIndex != lastSelectedRootIndex && onValueChanged != null)
         {
-            lastSelectedRootIndex = nearestRootIndex;
             onValueChanged(nearestRootIndex);
         }
+        lastSelectedRootIndex = nearestRootIndex;
 
         UpdateRootScale(nearestRootIndex);
     }
@@ -252,9 +252,8 @@ public class CircularScrollList : MonoBehaviour
         }
 
         lastSelectedRootIndex = index;
-        // Moves to index from the current position, so this only lands on index when the list is
-        // at its top limit.
-        float deltaY = goListMaxY - index * pageHeight;
+        // Moves from the current position to the one that puts index at the centre.
+        float deltaY = goListMaxY - index * pageHeight + goListRectTransform.anchoredPosition.y;
         OnMoved(-deltaY);
 
         if (onValueChanged != null)

@@ -9,7 +9,8 @@ public class CustomPointerHandler : MonoBehaviour ,IPointerDownHandler, IPointer
 	private LuaFunction pointerUpFun;
 
 	/// <summary>
-	/// Disposes the held Lua references before they are replaced, so the old functions are freed.
+	/// Disposes the held Lua references before they are replaced or the handler is destroyed, so
+	/// the old functions are freed.
 	/// </summary>
 	private void Cleanup()
 	{
@@ -46,8 +47,8 @@ public class CustomPointerHandler : MonoBehaviour ,IPointerDownHandler, IPointer
        pointerUpFun.Call();
     }
 		
-	void Destroy() {
-		Destroy();
+	void OnDestroy() {
+		Cleanup();
 	}
 
 }

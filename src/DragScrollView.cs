@@ -71,7 +71,7 @@ public class DragScrollView : EventTrigger {
 		// that it may be looked up again on re-enable.
 		UnityEngine.UI.ScrollRect sv = mTrans.GetComponentInParent<UnityEngine.UI.ScrollRect>();
 
-		if (scrollView == null)
+		if (scrollView == null || mAutoFind)
 		{
 			scrollView = sv;
 			mAutoFind = true;

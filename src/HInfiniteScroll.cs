@@ -100,6 +100,8 @@ public class HInfiniteScroll : MonoBehaviour,IDragHandler,IEndDragHandler
     public void SetPageNo(int page)
     {
         tweenComp.enabled = false;
+        // The jump ends a page move still running, so the next swipe is taken.
+        isFinished = true;
         // page is 1-based and must be in 1..count for the pos lookup.
         int to_pos = page - 1;
 
@@ -146,7 +148,7 @@ public class HInfiniteScroll : MonoBehaviour,IDragHandler,IEndDragHandler
 
     private void OnMove()
     {
-        if (!is_init && !isFinished)
+        if (!is_init || !isFinished)
         {
             return;
         }
@@ -192,6 +194,7 @@ public class HInfiniteScroll : MonoBehaviour,IDragHandler,IEndDragHandler
 		tweenComp.PlayForward();
 
 
+        tweenComp.onFinished.RemoveListener(OnFinished);
         tweenComp.onFinished.AddListener(OnFinished);
     }
 

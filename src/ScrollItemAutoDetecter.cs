@@ -11,6 +11,7 @@ public class ScrollItemAutoDetecter : MonoBehaviour
     private RectTransform _rectTransorm;
     private bool _visible;
     private Rect _viewportRect = Rect.zero;
+    private ScrollRect _scrollComp;
 
     // Use this for initialization
     void Start()
@@ -26,8 +27,18 @@ public class ScrollItemAutoDetecter : MonoBehaviour
         viewport.GetWorldCorners(conners);
         _viewportRect = new Rect(conners[0], conners[2] - conners[0]);
 
-        var scrollcomp = scrollRect.parent.GetComponent<ScrollRect>();
-        scrollcomp.onValueChanged.AddListener(OnScrollValueChanged);
+        _scrollComp = scrollRect.parent.GetComponent<ScrollRect>();
+        _scrollComp.onValueChanged.AddListener(OnScrollValueChanged);
+        RecalcVisibility();
+    }
+
+    void OnDestroy()
+    {
+        // The scroll view may outlive its items, so the listener goes with the item.
+        if (_scrollComp != null)
+        {
+            _scrollComp.onValueChanged.RemoveListener(OnScrollValueChanged);
+        }
     }
 
     private void OnScrollValueChanged(Vector2 value)
@@ -42,8 +53,8 @@ public class ScrollItemAutoDetecter : MonoBehaviour
         if (!this.gameObject.activeSelf) return;
 
         var visible = IsVisible();
-        // The script callback fires only on a change. Visibility is rechecked only on scroll
-        // events, not at Start.
+        // The script callback fires only on a change. Visibility is checked at Start and then on
+        // scroll events.
         if (visible != _visible)
         {
             if (OnVisibilityChanged != null)

@@ -20,6 +20,7 @@ public class ScrollRectHandler : MonoBehaviour, IDragHandler, IEndDragHandler, I
 
     private ScrollRect scrollRect;
     private float cacheDecelerationRate;
+    private float cacheScrollSensitivity;
     /// <summary>
     /// Allows at most one up or down callback per drag. OnEndDrag re-arms it.
     /// </summary>
@@ -31,6 +32,7 @@ public class ScrollRectHandler : MonoBehaviour, IDragHandler, IEndDragHandler, I
         this.DownThresholdPos = 0.25f;
         scrollRect = this.GetComponent<ScrollRect>();
         cacheDecelerationRate = scrollRect.decelerationRate;
+        cacheScrollSensitivity = scrollRect.scrollSensitivity;
     }
     public void Init(LuaFunction upCallback)
     {
@@ -95,7 +97,7 @@ public class ScrollRectHandler : MonoBehaviour, IDragHandler, IEndDragHandler, I
     /// </summary>
     public void ScrollToValue(float val)
     {
-        // Inertia and deceleration are suspended until the coroutine restores them after the end
+        // Inertia, deceleration and scroll sensitivity are suspended until the coroutine restores them after the end
         // of the frame.
         scrollRect.decelerationRate = 0;
         scrollRect.scrollSensitivity = 0;
@@ -109,6 +111,7 @@ public class ScrollRectHandler : MonoBehaviour, IDragHandler, IEndDragHandler, I
 
         scrollRect.inertia = true;
         scrollRect.decelerationRate = cacheDecelerationRate;
+        scrollRect.scrollSensitivity = cacheScrollSensitivity;
         // StopMovement clears leftover velocity so the set position holds. The value is clamped to
         // 0..1.
         scrollRect.StopMovement();

@@ -35,6 +35,7 @@ public class UILottery : MonoBehaviour
             comp.to = UnityEngine.Random.Range(50, 200);
             comp.duration = 10f;
             comp.method = Tweener.Method.EaseInOut;
+            comp.onFinished.RemoveListener(Demo);
             comp.onFinished.AddListener(Demo);
             comp.tweenFactor = 0f;
             comp.Play(true);

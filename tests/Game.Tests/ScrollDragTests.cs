@@ -129,6 +129,20 @@ public class ScrollDragTests
         Assert.Equal(95 * 110f, ContentY(list));
     }
 
+    // ScrollToValue runs on the game's loader object, so the game is booted; the wheel sensitivity stays as it was.
+    [Fact]
+    public void ScrollToValueFromLuaMovesTheListAndLeavesItsSensitivity()
+    {
+        GameWorld.Reset();
+        GameWorld.LoadScene("SceneLogin");
+        Assert.True(GameWorld.RunUntil(() => GameWorld.Logged("GameApp.Start")));
+        GameObject list = ListOf(100);
+        GameWorld.Lua("list:Jump(98, 100) listGo:GetComponent('ScrollRectHandler'):ScrollToValue(1)");
+        RunFor(0.2f);
+        Assert.Equal(0f, ContentY(list));
+        Assert.Equal(1f, list.GetComponent<ScrollRect>().scrollSensitivity);
+    }
+
     [Fact]
     public void TheRowPoolComesFromTheViewAndCellSizeAndNeverExceedsTheLines()
     {
@@ -183,6 +197,13 @@ public class ScrollDragTests
         GameWorld.Lua("pager:SetPageNo(5)");
         Assert.Equal(-4000f, content.anchoredPosition.x);
         Assert.Equal("1s,4j", Lua("table.concat(loads, ',')"));
+
+        // A swipe while the page still moves is not taken.
+        Input("drag Pager -200 0");
+        RunFor(0.2f);
+        Input("drag Pager -200 0");
+        RunFor(0.9f);
+        Assert.Equal(-5000f, content.anchoredPosition.x);
     }
 
     [Fact]
@@ -234,6 +255,10 @@ public class ScrollDragTests
         Assert.Equal("3,2", Lua("table.concat(picked, ',')"));
         Assert.True(circle.transform.Find("goSelect").gameObject.activeSelf);
         Assert.Equal(1.5f, Item(2).localScale.x);
+
+        // A selection lands on its item wherever the list stands.
+        GameWorld.Lua("LuaHelper.SetCircularScrollListSelectedIndex(circle, 4) LuaHelper.SetCircularScrollListSelectedIndex(circle, 1)");
+        Assert.Equal(-100f, ((RectTransform)circle.transform.Find("goList")).anchoredPosition.y);
     }
 
     // A horizontal shelf of ten 100 wide items in a 400 wide view; each item takes drags first.
@@ -246,11 +271,12 @@ public class ScrollDragTests
               "children": [ ITEMS ] } ] } ] }
         """;
 
-    static GameObject Shelf()
+    static GameObject Shelf(bool dragHandler = true)
     {
         string items = string.Join(", ", Enumerable.Range(0, 10).Select(k => "{ \"name\": \"I" + k + "\", \"components\": [ { \"type\": \"RectTransform\", \"fields\": { \"anchorMin\": [0, 0.5], \"anchorMax\": [0, 0.5], \"pivot\": [0, 0.5], \"anchoredPosition\": ["
             + 100 * k + ", 0] } }, { \"type\": \"DragScrollView\" }, { \"type\": \"ScrollItemAutoDetecter\" } ] }"));
-        return Instantiate(ShelfPrefab.Replace("ITEMS", items));
+        string shelf = ShelfPrefab.Replace("ITEMS", items);
+        return Instantiate(dragHandler ? shelf : shelf.Replace(""", { "type": "HorizontalDragHandler", "fields": { "ScrollRectcomp": { "ref": "" } } }""", ""));
     }
 
     [Fact]
@@ -278,6 +304,32 @@ public class ScrollDragTests
         Input("drag Shelf/Viewport/Content/I2 -900 0");
         PlayerLoop.RunFrame();
         Assert.Equal(1.0, Lua("at"));
+    }
+
+    // Items in view at the start report it with no scroll; an item destroyed while the shelf lives reports nothing more.
+    [Fact]
+    public void ShelfItemsReportTheirVisibilityFromTheStartUntilTheyAreDestroyed()
+    {
+        StartLua();
+        GameObject shelf = Shelf(dragHandler: false);
+        Transform content = shelf.transform.Find("Viewport/Content");
+        GameWorld.Lua("seen = {}");
+        foreach (int k in new[] { 0, 6 })
+        {
+            Give("item", content.GetChild(k).gameObject);
+            GameWorld.Lua("item:GetComponent('ScrollItemAutoDetecter').OnVisibilityChanged = function(v) seen[#seen + 1] = '" + k + "' .. tostring(v) end");
+        }
+        PlayerLoop.RunFrame();
+        Assert.Equal("0true", Lua("table.concat(seen, ',')"));
+
+        Input("drag Shelf/Viewport/Content/I2 -300 0 3");
+        PlayerLoop.RunFrame();
+        Assert.Equal("0true,0false,6true", Lua("table.concat(seen, ',')"));
+        Object.Destroy(content.GetChild(0).gameObject);
+        PlayerLoop.RunFrame();
+        Input("drag Shelf/Viewport/Content/I2 300 0 3");
+        PlayerLoop.RunFrame();
+        Assert.Equal("0true,0false,6true,6false", Lua("table.concat(seen, ',')"));
     }
 
     [Fact]
