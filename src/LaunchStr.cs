@@ -28,7 +28,7 @@ class LaunchStr
         AddString(LaunchStrId.STRID_PREPARE_LOGINING, "准备登录游戏服务器", "prepare for logining");
         AddString(LaunchStrId.STRID_DECOMPRESSASSETS_BEGIN, "解压游戏数据包", "decompress assets in installer");
         AddString(LaunchStrId.STRID_CLEANUP_OLDPATCHES, "清理旧版本数据 {0:N}%", "Clean up old patches {0:N}%");
-        AddString(LaunchStrId.STRID_LOAD_DATA_PACKAGE, "首次运行载入{0}个游戏数据数据包 {1:N}%", "Loading data package for the first running {0:N}%");
+        AddString(LaunchStrId.STRID_LOAD_DATA_PACKAGE, "首次运行载入{0}个游戏数据数据包 {1:N}%", "Loading data package for the first running {1:N}%");
     }
 
     void AddString(LaunchStrId id, string chs, string eng)

@@ -84,6 +84,7 @@ public class NetMgr
             return;
         if (netThread != null)
             netThread.Stop();
+        netThread = null;
         socket.Close();
         socket = null;
     }

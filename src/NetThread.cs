@@ -130,13 +130,19 @@ public class NetThread
             }
             byte[] msgTemp = new byte[rsp.bodylen];
 
-            ret = _Recv(socket, msgTemp, rsp.bodylen, out error);
-            if (ret <= 0)
+            // An empty body has nothing to read; only a failed read of a body ends the thread.
+            ret = rsp.bodylen == 0 ? 0 : _Recv(socket, msgTemp, rsp.bodylen, out error);
+            if (ret <= 0 && rsp.bodylen > 0)
             {
                 break;
             }
 
-            bool v = recvQ.Push(new RecvMsg(rsp.cmd, msgTemp));
+            // A full queue waits for the main thread to take messages instead of dropping this one.
+            RecvMsg recvMsg = new RecvMsg(rsp.cmd, msgTemp);
+            while (!recvQ.Push(recvMsg) && continueRecving)
+            {
+                Thread.Sleep(5);
+            }
         }
 
         isConnected = false;

@@ -135,7 +135,7 @@ public class SceneLaunch : MonoBehaviour
 		if (!string.IsNullOrEmpty(status))
 		{
 			TimeSpan span = DateTime.Now - lastUpdateTime;
-            if (span.Milliseconds > 300)
+            if (span.TotalMilliseconds > 300)
 			{
 				lastSymbol++;
                 if (lastSymbol >= statusSymbol.Length)
@@ -195,6 +195,7 @@ public class SceneLaunch : MonoBehaviour
                 www.Dispose();
                 break;
 			}
+			www.Dispose();
 		}
 	}
 
@@ -398,6 +399,7 @@ public class SceneLaunch : MonoBehaviour
 		yield return www;
 		if (!String.IsNullOrEmpty(www.error))
 		{
+			www.Dispose();
 			yield break;
 		}
 		byte[] data = www.bytes;
@@ -480,8 +482,10 @@ public class SceneLaunch : MonoBehaviour
 			string url = string.Format(activationUrlFmt, SceneLaunch.versionSvrAddrArray[i]);
 			WWW www = new WWW(url, form);
 			yield return www;
+			string text = www.text;
+			www.Dispose();
 		
-			if (!String.IsNullOrEmpty(www.text))
+			if (!String.IsNullOrEmpty(text))
 			{
 				break;
 			}

@@ -26,6 +26,7 @@ public class WWWHelper
                 cbFunc.Call(text);
                 break;
             }
+            www.Dispose();
         }
     }
 
@@ -59,6 +60,7 @@ public class WWWHelper
                 }
                 break;
             }
+            www.Dispose();
         }
 
     }

@@ -58,6 +58,34 @@ public class NetworkTests
         Assert.Equal(2, Convert.ToInt32(GameWorld.Lua("return #received")[0]));
     }
 
+    // A frame with an empty body (a server's heartbeat) is read like any other; a logout ends the session at once.
+    [Fact]
+    public void AnEmptyFrameKeepsTheSessionReadingAndLogoutEndsIt()
+    {
+        Boot();
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        Task<TcpClient> accepted = listener.AcceptTcpClientAsync();
+        GameWorld.Lua(@"received = {}
+            function NetHandleMsg(head, headLen, body, bodyLen) received[#received + 1] = head .. '|' .. body end
+            NetworkdHelper.StartLogin('127.0.0.1', " + ((IPEndPoint)listener.LocalEndpoint).Port + ", function(ok) connected = ok end)");
+        Assert.True(GameWorld.RunUntil(() => accepted.IsCompleted && GameWorld.Lua("return connected")[0] != null));
+        listener.Stop();
+        using TcpClient server = accepted.Result;
+        byte[] frames = new byte[2 * global::GameServer.FrameHead.ByteSize + 7];
+        new global::GameServer.FrameHead(0, 1, 0, 0x12345678, 1, 0).WriteTo(frames);
+        new global::GameServer.FrameHead(0, 3, 7, 0x12345678, 2, 0).WriteTo(frames.AsSpan(global::GameServer.FrameHead.ByteSize));
+        Encoding.ASCII.GetBytes("\u0001hafter").CopyTo(frames, 2 * global::GameServer.FrameHead.ByteSize);
+        server.GetStream().Write(frames);
+        Assert.True(GameWorld.RunUntil(() => GameWorld.Lua("return received[1]")[0] != null, 5));
+        Assert.Equal("h|after", GameWorld.Lua("return received[1]")[0]);
+
+        GameWorld.Lua("NetworkdHelper.StartLogout()");
+        object[] after = GameWorld.Lua("return NetworkdHelper.IsConnected(), NetworkdHelper.SendNetData('h', 'b')");
+        Assert.Equal(false, after[0]);
+        Assert.Equal(-1, Convert.ToInt32(after[1]));
+    }
+
     [Fact]
     public void ConnectToAClosedPortCallsBackFalse()
     {
