@@ -271,12 +271,11 @@ public class ScrollDragTests
               "children": [ ITEMS ] } ] } ] }
         """;
 
-    static GameObject Shelf(bool dragHandler = true)
+    static GameObject Shelf()
     {
         string items = string.Join(", ", Enumerable.Range(0, 10).Select(k => "{ \"name\": \"I" + k + "\", \"components\": [ { \"type\": \"RectTransform\", \"fields\": { \"anchorMin\": [0, 0.5], \"anchorMax\": [0, 0.5], \"pivot\": [0, 0.5], \"anchoredPosition\": ["
             + 100 * k + ", 0] } }, { \"type\": \"DragScrollView\" }, { \"type\": \"ScrollItemAutoDetecter\" } ] }"));
-        string shelf = ShelfPrefab.Replace("ITEMS", items);
-        return Instantiate(dragHandler ? shelf : shelf.Replace(""", { "type": "HorizontalDragHandler", "fields": { "ScrollRectcomp": { "ref": "" } } }""", ""));
+        return Instantiate(ShelfPrefab.Replace("ITEMS", items));
     }
 
     [Fact]
@@ -304,32 +303,26 @@ public class ScrollDragTests
         Input("drag Shelf/Viewport/Content/I2 -900 0");
         PlayerLoop.RunFrame();
         Assert.Equal(1.0, Lua("at"));
-    }
 
-    // Items in view at the start report it with no scroll; an item destroyed while the shelf lives reports nothing more.
-    [Fact]
-    public void ShelfItemsReportTheirVisibilityFromTheStartUntilTheyAreDestroyed()
-    {
-        StartLua();
-        GameObject shelf = Shelf(dragHandler: false);
-        Transform content = shelf.transform.Find("Viewport/Content");
-        GameWorld.Lua("seen = {}");
-        foreach (int k in new[] { 0, 6 })
-        {
-            Give("item", content.GetChild(k).gameObject);
-            GameWorld.Lua("item:GetComponent('ScrollItemAutoDetecter').OnVisibilityChanged = function(v) seen[#seen + 1] = '" + k + "' .. tostring(v) end");
-        }
-        PlayerLoop.RunFrame();
-        Assert.Equal("0true", Lua("table.concat(seen, ',')"));
-
-        Input("drag Shelf/Viewport/Content/I2 -300 0 3");
-        PlayerLoop.RunFrame();
-        Assert.Equal("0true,0false,6true", Lua("table.concat(seen, ',')"));
+        // An item destroyed while the shelf lives (its list rebuilt) reports nothing more.
         Object.Destroy(content.GetChild(0).gameObject);
         PlayerLoop.RunFrame();
-        Input("drag Shelf/Viewport/Content/I2 300 0 3");
+        Input("drag Shelf/Viewport/Content/I2 600 0 3");
         PlayerLoop.RunFrame();
         Assert.Equal("0true,0false,6true,6false", Lua("table.concat(seen, ',')"));
+    }
+
+    // An item added in view to a shelf already showing reports it with no scroll to tell it.
+    [Fact]
+    public void AnItemAddedInViewReportsItWithNoScroll()
+    {
+        StartLua();
+        Transform content = Shelf().transform.Find("Viewport/Content");
+        PlayerLoop.RunFrame();
+        Give("item", Object.Instantiate(content.GetChild(1).gameObject, content));
+        GameWorld.Lua("seen = '' item:GetComponent('ScrollItemAutoDetecter').OnVisibilityChanged = function(v) seen = seen .. tostring(v) end");
+        PlayerLoop.RunFrame();
+        Assert.Equal("true", Lua("seen"));
     }
 
     [Fact]
