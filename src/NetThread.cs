@@ -131,10 +131,13 @@ public class NetThread
             byte[] msgTemp = new byte[rsp.bodylen];
 
             // An empty body has nothing to read; only a failed read of a body ends the thread.
-            ret = rsp.bodylen == 0 ? 0 : _Recv(socket, msgTemp, rsp.bodylen, out error);
-            if (ret <= 0 && rsp.bodylen > 0)
+            if (rsp.bodylen > 0)
             {
-                break;
+                ret = _Recv(socket, msgTemp, rsp.bodylen, out error);
+                if (ret <= 0)
+                {
+                    break;
+                }
             }
 
             // A full queue waits for the main thread to take messages instead of dropping this one.

@@ -97,8 +97,8 @@ public class ScrollRectHandler : MonoBehaviour, IDragHandler, IEndDragHandler, I
     /// </summary>
     public void ScrollToValue(float val)
     {
-        // Inertia, deceleration and scroll sensitivity are suspended until the coroutine restores them after the end
-        // of the frame.
+        // Inertia, deceleration and scroll sensitivity are suspended until the coroutine restores
+        // them after the end of the frame.
         scrollRect.decelerationRate = 0;
         scrollRect.scrollSensitivity = 0;
         scrollRect.inertia = false;

@@ -72,10 +72,11 @@ public class NetworkTests
         Assert.True(GameWorld.RunUntil(() => accepted.IsCompleted && GameWorld.Lua("return connected")[0] != null));
         listener.Stop();
         using TcpClient server = accepted.Result;
-        byte[] frames = new byte[2 * global::GameServer.FrameHead.ByteSize + 7];
+        const int head = global::GameServer.FrameHead.ByteSize;
+        byte[] frames = new byte[2 * head + 7];
         new global::GameServer.FrameHead(0, 1, 0, 0x12345678, 1, 0).WriteTo(frames);
-        new global::GameServer.FrameHead(0, 3, 7, 0x12345678, 2, 0).WriteTo(frames.AsSpan(global::GameServer.FrameHead.ByteSize));
-        Encoding.ASCII.GetBytes("\u0001hafter").CopyTo(frames, 2 * global::GameServer.FrameHead.ByteSize);
+        new global::GameServer.FrameHead(0, 3, 7, 0x12345678, 2, 0).WriteTo(frames.AsSpan(head));
+        Encoding.ASCII.GetBytes("\u0001hafter").CopyTo(frames, 2 * head);
         server.GetStream().Write(frames);
         Assert.True(GameWorld.RunUntil(() => GameWorld.Lua("return received[1]")[0] != null, 5));
         Assert.Equal("h|after", GameWorld.Lua("return received[1]")[0]);
